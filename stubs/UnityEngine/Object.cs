@@ -71,7 +71,7 @@ namespace UnityEngine
 		{
 			for (Type type = from.GetType(); type != typeof(MonoBehaviour); type = type.BaseType)
 				foreach (FieldInfo field in type.GetFields(BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly)) {
-					if (field.IsNotSerialized) continue;
+					if (field.IsDefined(typeof(NonSerializedAttribute))) continue;
 					object value = field.GetValue(from);
 					if (value is Object o && map.TryGetValue(o, out Object mapped)) value = mapped;
 					else if (value is Array array) {
@@ -82,6 +82,16 @@ namespace UnityEngine
 					}
 					field.SetValue(to, value);
 				}
+		}
+
+		// The components of that type on active objects.
+		public static T[] FindObjectsOfType<T>() where T : Object
+		{
+			var found = new List<T>();
+			foreach (GameObject go in GameObject.scene)
+				if (!go.destroyed && go.activeInHierarchy)
+					foreach (Component part in go.components) if (part is T match && !part.destroyed) found.Add(match);
+			return found.ToArray();
 		}
 
 		// The object goes at the end of the frame; a game object takes its children with it.
