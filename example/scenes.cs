@@ -195,10 +195,29 @@ public static class scenes
 	static void main_stage()
 	{
 		GameObject stage = thing("stage", null, 0, 0);
+		GameObject saver = save_load(stage);
+		// The gui starts first, so the board's cells take its cell_random.
+		instage_gui gui = thing("instage_gui", stage, 0, 0).AddComponent<instage_gui>();
+		gui.move_cam = camera(stage, 0, 0, 7);
+		gui.save_load = saver;
+		gui.facebook = facebook(stage, gui.gameObject, saver, new Vector3(0, 0, 0));
+		gui.cell_bg = thing("cell_bg", stage, 0, 0);
+		gui.cell_bg.AddComponent<Renderer>();
+		gui.cover = inactive(thing("cover", stage, 0, 0));
+		gui.cover.transform.position = new Vector3(0, 0, -1);
+		gui.cover.AddComponent<BoxCollider2D>().size = new Vector2(24, 14);
+		gui.heart_sound = sound("heart_sound", stage);
+		gui.gui_text = text("gui_text", stage);
+		GUIText[] lines = new GUIText[19];
+		for (int i = 1; i <= 18; i++) lines[i] = text("gui_text_" + i, stage);
+		gui.gui_text_1 = lines[1]; gui.gui_text_2 = lines[2]; gui.gui_text_3 = lines[3]; gui.gui_text_4 = lines[4];
+		gui.gui_text_5 = lines[5]; gui.gui_text_6 = lines[6]; gui.gui_text_7 = lines[7]; gui.gui_text_8 = lines[8];
+		gui.gui_text_9 = lines[9]; gui.gui_text_10 = lines[10]; gui.gui_text_11 = lines[11]; gui.gui_text_12 = lines[12];
+		gui.gui_text_13 = lines[13]; gui.gui_text_14 = lines[14]; gui.gui_text_15 = lines[15]; gui.gui_text_16 = lines[16];
+		gui.gui_text_17 = lines[17]; gui.gui_text_18 = lines[18];
 		var sounds = new GameObject[7];
 		string[] sound_names = { "touch_sound", "start_infected_sound", "injection_sound", "recycle_sound", "blood_sound", "cell_dead_sound", "combine_sound" };
 		for (int i = 0; i < 7; i++) sounds[i] = sound(sound_names[i], stage);
-		GameObject saver = save_load(stage);
 		GameObject blood = inactive(thing("blood", stage, 0, -20));
 		blood.AddComponent<Renderer>();
 		for (int y = -4; y <= 4; y += 2)
@@ -219,24 +238,6 @@ public static class scenes
 		foreach (int y in new[] { -2, 2 }) { board_piece(stage, "Border", -11, y, "Border"); board_piece(stage, "Border", 11, y, "Border"); }
 		for (int i = 0; i < 4; i++) thing("Border_color", stage, i % 2 == 0 ? -12 : 12, i < 2 ? -7 : 7, "Border_color").AddComponent<Renderer>();
 
-		instage_gui gui = thing("instage_gui", stage, 0, 0).AddComponent<instage_gui>();
-		gui.move_cam = camera(stage, 0, 0, 7);
-		gui.save_load = saver;
-		gui.facebook = facebook(stage, gui.gameObject, saver, new Vector3(0, 0, 0));
-		gui.cell_bg = thing("cell_bg", stage, 0, 0);
-		gui.cell_bg.AddComponent<Renderer>();
-		gui.cover = inactive(thing("cover", stage, 0, 0));
-		gui.cover.transform.position = new Vector3(0, 0, -1);
-		gui.cover.AddComponent<BoxCollider2D>().size = new Vector2(24, 14);
-		gui.heart_sound = sound("heart_sound", stage);
-		gui.gui_text = text("gui_text", stage);
-		GUIText[] lines = new GUIText[19];
-		for (int i = 1; i <= 18; i++) lines[i] = text("gui_text_" + i, stage);
-		gui.gui_text_1 = lines[1]; gui.gui_text_2 = lines[2]; gui.gui_text_3 = lines[3]; gui.gui_text_4 = lines[4];
-		gui.gui_text_5 = lines[5]; gui.gui_text_6 = lines[6]; gui.gui_text_7 = lines[7]; gui.gui_text_8 = lines[8];
-		gui.gui_text_9 = lines[9]; gui.gui_text_10 = lines[10]; gui.gui_text_11 = lines[11]; gui.gui_text_12 = lines[12];
-		gui.gui_text_13 = lines[13]; gui.gui_text_14 = lines[14]; gui.gui_text_15 = lines[15]; gui.gui_text_16 = lines[16];
-		gui.gui_text_17 = lines[17]; gui.gui_text_18 = lines[18];
 	}
 
 	static GameObject board_piece(GameObject parent, string name, float x, float y, string tag)
