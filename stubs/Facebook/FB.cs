@@ -66,7 +66,8 @@ public static class FB
 		later(() => callback(IsLoggedIn ? new FBResult(JsonSerializer.Serialize(new { user_id = me[1] })) : new FBResult("", "Login refused")));
 	}
 
-	// The graph calls the game makes: its requests, its friends, the scores, and deleting a request.
+	// The graph calls the game makes: its requests, its friends, the scores, and deleting a request
+	// addressed to the player.
 	public static void API(string query, Facebook.HttpMethod method, FacebookDelegate callback, Dictionary<string, string> formData = null)
 	{
 		FBResult result;
@@ -85,7 +86,7 @@ public static class FB
 		} else if (query == "/me/scores" && method == Facebook.HttpMethod.DELETE) {
 			records.RemoveAll(r => r[0] == "score" && r[1] == me[1]);
 			result = saved();
-		} else if (method == Facebook.HttpMethod.DELETE && records.RemoveAll(r => r[0] == "request" && "/" + r[1] == query) > 0)
+		} else if (method == Facebook.HttpMethod.DELETE && records.RemoveAll(r => r[0] == "request" && "/" + r[1] == query && r[3] == me[1]) > 0)
 			result = saved();
 		else result = new FBResult("", "Unknown query " + method + " " + query);
 		if (callback != null) later(() => callback(result));
