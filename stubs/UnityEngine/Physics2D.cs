@@ -55,11 +55,8 @@ namespace UnityEngine
 		public static Collider2D OverlapPoint(Vector2 point)
 		{
 			BoxCollider2D best = null;
-			foreach (GameObject go in GameObject.scene)
-				if (!go.destroyed && go.activeInHierarchy)
-					foreach (Component part in go.components)
-						if (part is BoxCollider2D box && box.enabled && !box.destroyed && box.holds(point))
-							if (best == null || box.transform.position.z < best.transform.position.z) best = box;
+			foreach (BoxCollider2D box in Object.FindObjectsOfType<BoxCollider2D>())
+				if (box.enabled && box.holds(point) && (best == null || box.transform.position.z < best.transform.position.z)) best = box;
 			return best;
 		}
 	}
