@@ -52,7 +52,10 @@ public class facebook : MonoBehaviour {
 		}
 	}
 
+	// The list a graph call answered with; an error answers none.
 	static JsonElement data_of(FBResult result){
+		if(result.Error != null)
+		return JsonDocument.Parse("[]").RootElement;
 		return JsonDocument.Parse(result.Text).RootElement.GetProperty("data");
 	}
 
@@ -62,12 +65,13 @@ public class facebook : MonoBehaviour {
 	}
 
 	void requests_callback(FBResult result){
-		if(result.Error != null || data_of(result).GetArrayLength() == 0){
+		JsonElement requests = data_of(result);
+		if(requests.GetArrayLength() == 0){
 			cell_main.send_message = "";
 			gui_object.SendMessage("reset_btn");
 			return;
 		}
-		JsonElement request = data_of(result)[0];
+		JsonElement request = requests[0];
 		request_id = request.GetProperty("id").GetString();
 		request_from = request.GetProperty("from").GetProperty("id").GetString();
 		request_action = request.GetProperty("action_type").GetString();
@@ -111,7 +115,8 @@ public class facebook : MonoBehaviour {
 	}
 
 	void friends_callback(FBResult result){
-		if(result.Error != null || data_of(result).GetArrayLength() == 0){
+		JsonElement friends = data_of(result);
+		if(friends.GetArrayLength() == 0){
 			gui_object.SendMessage("return_to_menu_no_friend");
 			return;
 		}
@@ -119,7 +124,7 @@ public class facebook : MonoBehaviour {
 		container.transform.position = friend_list_position;
 		string list = "";
 		int index = 0;
-		foreach(JsonElement friend in data_of(result).EnumerateArray()){
+		foreach(JsonElement friend in friends.EnumerateArray()){
 			GameObject btn = new GameObject(friend.GetProperty("id").GetString());
 			btn.tag = "send_btn";
 			btn.AddComponent<BoxCollider2D>().size = friend_btn_size;
@@ -167,7 +172,6 @@ public class facebook : MonoBehaviour {
 
 	bool read_friends(FBResult result){
 		friend_ids.Clear();
-		if(result.Error == null)
 		foreach(JsonElement friend in data_of(result).EnumerateArray())
 		friend_ids.Add(friend.GetProperty("id").GetString());
 		return friend_ids.Count > 0;
@@ -184,7 +188,6 @@ public class facebook : MonoBehaviour {
 
 	void scores_callback(FBResult result){
 		var scores = new List<KeyValuePair<int, string>>();
-		if(result.Error == null)
 		foreach(JsonElement score in data_of(result).EnumerateArray())
 		scores.Add(new KeyValuePair<int, string>(score.GetProperty("score").GetInt32(), score.GetProperty("user").GetProperty("name").GetString()));
 		scores.Sort((a, b) => b.Key.CompareTo(a.Key));
