@@ -30,7 +30,7 @@ namespace Facebook
 {
 	public enum HttpMethod { GET, POST, DELETE }
 
-	public enum OGActionType { Send, AskFor, Turn }
+	public enum OGActionType { Send, AskFor }
 }
 
 public static class FB
@@ -40,11 +40,9 @@ public static class FB
 	static List<string[]> records = new List<string[]>();
 	static List<Action> pending = new List<Action>();
 	static fb_callbacks pump;
-	static int next_request;
 
 	public static bool IsInitialized { get; private set; }
 	public static bool IsLoggedIn { get; private set; }
-	public static string UserId { get { return IsLoggedIn ? me[1] : ""; } }
 
 	static string file { get { return Environment.GetEnvironmentVariable("FACEBOOK_STANDIN_FILE"); } }
 	static string[] me { get { return records.FirstOrDefault(r => r[0] == "me"); } }
@@ -55,7 +53,6 @@ public static class FB
 		if (!string.IsNullOrEmpty(file) && File.Exists(file))
 			foreach (string line in File.ReadAllLines(file))
 				if (line.Trim() != "") records.Add(line.Split('\t'));
-		next_request = records.Count(r => r[0] == "request") + 1;
 		IsInitialized = true;
 		later(() => onInitComplete());
 	}
@@ -108,7 +105,9 @@ public static class FB
 		FBResult result;
 		if (!IsLoggedIn) result = new FBResult("", "Not logged in");
 		else {
-			string id = "request" + next_request++;
+			// One more than the largest request number in the file.
+			int last = records.Where(r => r[0] == "request").Select(r => int.TryParse(r[1].Replace("request", ""), out int n) ? n : 0).DefaultIfEmpty(0).Max();
+			string id = "request" + (last + 1);
 			foreach (string receiver in to)
 				records.Add(new[] { "request", id, me[1], receiver, action, object_id ?? "", clean(data), clean(message) });
 			saved();

@@ -7,7 +7,7 @@ namespace GoogleMobileAds.Common
 {
 	internal class BannerClient : IGoogleMobileAdsBannerClient
 	{
-		public string state = "none";
+		string state = "none";
 
 		void change(string to)
 		{

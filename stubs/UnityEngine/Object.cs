@@ -37,7 +37,7 @@ namespace UnityEngine
 		{
 			GameObject source = original is Component c ? c.gameObject : (GameObject)original;
 			var map = new Dictionary<Object, Object>();
-			GameObject copy = clone_tree(source, map);
+			GameObject copy = clone_tree(source, null, map);
 			copy.transform.position = position;
 			copy.transform.rotation = rotation;
 			foreach (var pair in map)
@@ -46,11 +46,13 @@ namespace UnityEngine
 			return original is Component ? map[original] : copy;
 		}
 
-		static GameObject clone_tree(GameObject source, Dictionary<Object, Object> map)
+		// A child keeps its offset from its parent.
+		static GameObject clone_tree(GameObject source, Transform parent, Dictionary<Object, Object> map)
 		{
 			var copy = new GameObject(source.name);
 			copy.tag = source.tag;
 			copy.active_self = source.active_self;
+			copy.transform.attach_to(parent);
 			copy.transform.local_position = source.transform.local_position;
 			copy.transform.rotation = source.transform.rotation;
 			copy.transform.localScale = source.transform.localScale;
@@ -63,7 +65,7 @@ namespace UnityEngine
 				map[part] = made;
 			}
 			foreach (Transform child in source.transform.children.ToArray())
-				if (!child.gameObject.marked) clone_tree(child.gameObject, map).transform.attach_to(copy.transform);
+				if (!child.gameObject.marked) clone_tree(child.gameObject, copy.transform, map);
 			return copy;
 		}
 
@@ -113,7 +115,6 @@ namespace UnityEngine
 		public Transform transform { get; private set; }
 		public GameObject gameObject { get { return this; } }
 		public string tag { get { return object_tag; } set { object_tag = value; } }
-		public bool activeSelf { get { return active_self; } }
 		public bool activeInHierarchy { get { return active_self && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); } }
 
 		public GameObject(string name)

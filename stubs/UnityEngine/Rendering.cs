@@ -56,20 +56,16 @@ namespace UnityEngine
 
 	public class Animation : Behaviour
 	{
-		// The clip last played, empty once stopped.
-		public string playing = "";
+		public bool Play(string clip) { return true; }
 
-		public bool Play(string clip) { playing = clip; return true; }
-
-		public void Stop() { playing = ""; }
+		public void Stop() { }
 	}
 
 	public class AudioSource : Behaviour
 	{
 		public float pitch = 1;
-		public int plays;
 
-		public void Play() { plays++; }
+		public void Play() { }
 
 		internal override void copy_state(Component original)
 		{
