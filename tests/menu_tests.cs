@@ -42,11 +42,11 @@ public class menu_tests
 			none.run("tap start_cell_dead");
 			Assert.Contains("No need to replenish", none.screen);
 		}
-		Action dead = () => { cell_main.cell_dead_Num = 3; cell_main.datetime = DateTime.Now.AddMinutes(-1); };
+		Action dead = () => { cell_main.cell_dead_Num = 3; cell_main.datetime = DateTime.Now; };
 		using (var poor = new game(prefs: game.save(() => { dead(); cell_main.cell_total_exp = 49; }))) {
 			poor.run("tap start", "wait 2");
 			Assert.Contains("Cell Death   3", poor.text);
-			Assert.Contains("Replenishment-Time left   44 mins", poor.text);
+			Assert.Contains("Replenishment-Time left   45 mins", poor.text);
 			poor.run("tap start_cell_dead");
 			Assert.Contains("Not enough!", poor.screen);
 		}
@@ -59,7 +59,7 @@ public class menu_tests
 			Assert.Contains("Start", play.screen);
 		}
 		game.load(prefs);
-		Assert.Equal(0, cell_main.cell_total_exp);
+		Assert.Equal(new[] { 0, 2 }, new[] { cell_main.cell_total_exp, cell_main.cell_dead_Num });
 	}
 
 	[Fact]

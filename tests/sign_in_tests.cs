@@ -47,14 +47,14 @@ public class sign_in_tests
 	[Fact]
 	public void a_level_three_strain_goes_to_a_picked_friend_for_a_hundred_nutrients()
 	{
-		string fb = account(Enumerable.Range(4, 9).Select(i => "friend\t200" + i.ToString("00") + "\tPal" + i).ToArray());
+		string fb = account(Enumerable.Range(4, 4).Select(i => "friend\t200" + i.ToString("00") + "\tPal" + i).ToArray());
 		string prefs = game.save(() => { cell_main.cell_total_exp = 150; cell_main.cell_a_lv = 3; cell_main.datetime_cell_a = DateTime.Now.AddHours(1); cell_main.autologin = true; });
 		using (var play = new game(prefs: prefs, facebook_file: fb)) {
 			play.run("wait 0.2", "tap level_up", "wait 2", "tap cell_a", "wait 1.1");
 			Assert.Contains("Bob\nCleo\nDan\nPal4", play.text);
 			Assert.Contains("no 20006 in view", play.run("tap 20006"));
 			play.run("tap down_btn");
-			Assert.Contains(play.look(), t => t.name == "20006");
+			Assert.Contains(play.look(), t => t.name == "20007");
 			play.run("tap up_btn", "tap 2002", "wait 0.1", "tap cell_yes_send", "wait 0.1");
 			Assert.Contains("Nutrients   50", play.screen);
 		}

@@ -45,7 +45,7 @@ public class stage_tests
 			play.run("wait 60");
 			Assert.Contains("Nutrients  1", play.screen);
 			Assert.Contains(play.screen, line => line.StartsWith("Cell Death  "));
-			play.run("wait 3", "tap cell_0_0", "wait 0.1", "tap level_up", "wait 2");
+			play.run("wait 3", "tap cell_0_0", "wait 0.1", "tap option", "wait 2", "tap animation_off", "tap reset", "wait 2", "tap level_up", "wait 2");
 			Assert.Contains("Nutrients   6", play.screen);
 		}
 		game.load(prefs);

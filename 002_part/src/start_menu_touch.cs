@@ -149,7 +149,7 @@ public class start_menu_touch : MonoBehaviour
 		if(cell_main.admob_time <= 0)
 		admob.gameObject.SendMessage("requestAd");
 		
-		// This snapshots the dead-cell count. Replenishing decrements the snapshot, not
+		// This snapshots the dead-cell count. Replenishing decrements both the snapshot and
 		// cell_dead_Num, and the "go" button takes a fresh snapshot before loading the stage.
 		cell_main.start_cell_dead_Num = cell_main.cell_dead_Num;
 		// These lines clamp loaded values into range. Levels start at 1 and nutrients and time
@@ -703,13 +703,14 @@ public class start_menu_touch : MonoBehaviour
 					title_a_gui.guiText.text = text_18 ;
 				}
 			}
-			// Spends 50 nutrients and removes one dead cell from the snapshot. The 1 s wait keeps
+			// Spends 50 nutrients and removes one dead cell from the count and its snapshot. The 1 s wait keeps
 			// input locked until the save is sent, so the dialog cannot be reopened in between.
 			if(hit.transform.gameObject.name == "confirm_cell_dead")
 			{
 				// This is not gated; the start_cell_dead handler already checked the cost before
 				// this button became reachable.
 				cell_main.start_cell_dead_Num = cell_main.start_cell_dead_Num - 1;
+				cell_main.cell_dead_Num = cell_main.cell_dead_Num - 1;
 				cell_main.cell_total_exp = cell_main.cell_total_exp - 50;
 				ready_region.gameObject.SendMessage("reset");
 				ready_confirm.gameObject.SetActive(false);
@@ -1290,9 +1291,9 @@ public class start_menu_touch : MonoBehaviour
 	public virtual void find_container()
 	{
 		container = GameObject.Find("container");
-		// childCount / 5 is integer division, so RoundToInt sees an already truncated value. For
-		// example, 23 children give 4 pages and 4 children give 0.
-		container_count = Mathf.RoundToInt(container.gameObject.transform.childCount / 5);
+		// One page for every five children, the last one partly filled. For example, 23 children
+		// give 5 pages and 6 children give 2.
+		container_count = Mathf.RoundToInt((container.gameObject.transform.childCount + 4) / 5);
 	}
 	
 	/// <summary>

@@ -149,7 +149,7 @@ public class training_cell_infected : MonoBehaviour {
 
 	/// <summary>
 	/// Same sequence as Start, run after a recycle, a revive or a cyan reset. startinfected is
-	/// static, so this clears the infected state for every cell.
+	/// static, so this clears the infected state for every cell, and the shared type-2 counts.
 	/// </summary>
 	public virtual System.Collections.IEnumerator restart ()
 	{
@@ -166,6 +166,10 @@ public class training_cell_infected : MonoBehaviour {
 		cell_combine_start_destroy = false;
 		cell_combine_destroy = false;
 		cell_on_purple = false;
+		cell_main.cell_on_purple_one = false;
+		cell_main.cell_on_purple = 0;
+		cell_main.cell_on_purple_count = 0;
+		cell_main.cell_on_purple_start = false;
 		cell_color.gameObject.renderer.material.color = Color.white;
 		//------------------------cell_type-----------------------
 		if (cell_dead == true) {

@@ -60,6 +60,7 @@ public class save_load : MonoBehaviour {
 		foreach (Game game in savedGames){
 			cell_main.cell_dead_Num = game.cell_dead_Num_save;
 			cell_main.cell_total_exp = game.cell_total_exp_save;
+			cell_main.cell_exp = 0;
 			cell_main.cell_time_count = game.cell_time_count_save;
 			cell_main.cell_a_lv = game.cell_a_lv_save;
 			cell_main.cell_b_lv = game.cell_b_lv_save;
