@@ -21,7 +21,7 @@ public static class host
 			else if (words[0] == "drag" && words.Length > 1) drag(words);
 			else if (words[0] == "wait" && words.Length == 2 && float.TryParse(words[1], NumberStyles.Float, CultureInfo.InvariantCulture, out float seconds)) run_for(seconds);
 			else if (words[0] == "look") look();
-			else Console.WriteLine("commands: tap NAME, drag NAME NAME ..., wait SECONDS, look");
+			else Console.WriteLine("commands: tap NAME|X,Y, drag NAME|X,Y ..., wait SECONDS, look");
 			print_screen();
 		}
 	}
@@ -45,29 +45,42 @@ public static class host
 		return null;
 	}
 
-	// Pressed on the first, held a frame over each next one and once more on the last, released there.
+	// A cell by name, or a world point written X,Y as look prints it.
+	static bool target(string word, out Vector3 world)
+	{
+		string[] xy = word.Split(',');
+		if (xy.Length == 2 && float.TryParse(xy[0], NumberStyles.Float, CultureInfo.InvariantCulture, out float x)
+			&& float.TryParse(xy[1], NumberStyles.Float, CultureInfo.InvariantCulture, out float y)) {
+			world = new Vector3(x, y, 0);
+			return true;
+		}
+		GameObject found = find_in_view(word);
+		world = found == null ? new Vector3() : found.transform.position;
+		return found != null;
+	}
+
+	// As a hand makes it: pressed on the first, each one held for 0.1 s, released on the last,
+	// then 0.1 s more before the next command.
 	static void drag(string[] words)
 	{
 		var points = new Vector3[words.Length - 1];
 		for (int i = 1; i < words.Length; i++) {
-			GameObject target = find_in_view(words[i]);
-			if (target == null) {
+			if (!target(words[i], out Vector3 world)) {
 				Console.WriteLine("no " + words[i] + " in view");
 				return;
 			}
-			points[i - 1] = Camera.main.WorldToScreenPoint(target.transform.position);
+			points[i - 1] = Camera.main.WorldToScreenPoint(world);
 		}
 		for (int i = 0; i < points.Length; i++) {
 			Input.set_mouse(points[i], i == 0, true, false);
 			frame_loop.step();
-		}
-		if (points.Length > 1) {
-			Input.set_mouse(points[points.Length - 1], false, true, false);
-			frame_loop.step();
+			Input.set_mouse(points[i], false, true, false);
+			run_for(0.1f - frame_loop.frame_time);
 		}
 		Input.set_mouse(points[points.Length - 1], false, false, true);
 		frame_loop.step();
 		Input.set_mouse(points[points.Length - 1], false, false, false);
+		run_for(0.1f);
 	}
 
 	static void look()

@@ -20,9 +20,9 @@ public class menu_tests
 	{
 		string prefs = game.new_file("prefs");
 		using (var play = new game(prefs: prefs)) {
-			play.run("tap option", "wait 2", "tap change_language", "tap animation_off", "wait 0.1");
+			play.run("tap option", "wait 2", "tap change_language", "tap animation_off");
 			Assert.Contains(play.look(), t => t.name == "animation_off" && t.texture == "animation_off_texture");
-			play.run("tap reset", "wait 2");
+			play.run("tap reset", "wait 1.5");
 			Assert.Equal(new[] { "細胞實驗室", "選項", "進化", "指引", "成長" }, play.screen);
 		}
 		using (var again = new game(prefs: prefs)) {
@@ -52,7 +52,7 @@ public class menu_tests
 		}
 		string prefs = game.save(() => { dead(); cell_main.cell_total_exp = 50; });
 		using (var play = new game(prefs: prefs)) {
-			play.run("tap start", "wait 2", "tap start_cell_dead", "wait 0.1");
+			play.run("tap start", "wait 2", "tap start_cell_dead");
 			Assert.Contains("Replenishment?   Nutrients-50", play.screen);
 			play.run("tap confirm_cell_dead", "wait 1.2");
 			Assert.Contains("Cell Death   2", play.text);

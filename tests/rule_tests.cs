@@ -9,7 +9,7 @@ public class rule_tests
 	static game stage(int seed, System.Action set = null)
 	{
 		var play = new game(seed: seed, prefs: set == null ? null : game.save(set));
-		play.run("tap start", "wait 2", "tap go", "wait 0.1");
+		play.run("tap start", "wait 2", "tap go");
 		return play;
 	}
 
@@ -19,8 +19,6 @@ public class rule_tests
 		using var play = stage(2);
 		int cells = play.look().Count(t => t.name.StartsWith("cell_"));
 		play.run("drag cell_-8_0 cell_-6_0 cell_-4_0");
-		Assert.Contains("cell_on_yellow   3", play.screen);
-		play.run("wait 0.1");
 		Assert.Equal(cells, play.look().Count(t => t.name.StartsWith("cell_")));
 		Assert.DoesNotContain(play.look(), t => t.y == 0 && (t.x == -7 || t.x == -5));
 	}
@@ -30,9 +28,9 @@ public class rule_tests
 	{
 		using var play = stage(3);
 		game.thing dying = play.wait_for(t => t.colour == magenta, 40);
-		for (int tap = 0; tap < 3; tap++) play.run("tap " + dying.name, "wait 0.1");
+		for (int tap = 0; tap < 3; tap++) play.run("tap " + dying.name);
 		Assert.Contains(play.look(), t => t.x == dying.x && t.y == dying.y && t.colour == magenta);
-		play.run("tap " + dying.name, "wait 0.1");
+		play.run("tap " + dying.name);
 		Assert.Contains(play.look(), t => t.x == dying.x && t.y == dying.y && t.colour != magenta);
 		Assert.Contains("redo_count   6", play.screen);
 	}
@@ -45,7 +43,7 @@ public class rule_tests
 		play.run("wait 1");
 		var secondary = play.look().Where(t => t.colour == cyan).ToList();
 		Assert.Equal(4, secondary.Count);
-		foreach (var infected in secondary) play.run("tap " + infected.name, "wait 0.1");
+		foreach (var infected in secondary) play.run("tap " + infected.name);
 		Assert.Contains("ExP   2", play.screen);
 	}
 }

@@ -18,9 +18,9 @@ public class sign_in_tests
 	public void without_an_account_log_in_is_refused_and_the_menu_stays_usable()
 	{
 		using var play = new game();
-		play.run("tap option", "wait 2", "tap FBlogin", "wait 0.1", "tap FBscore");
+		play.run("tap option", "wait 2", "tap FBlogin", "tap FBscore");
 		Assert.Contains("Request a Login", play.screen);
-		play.run("tap reset", "wait 2", "tap start", "wait 0.1");
+		play.run("tap reset", "wait 2", "tap start");
 		Assert.Contains("Start", play.screen);
 	}
 
@@ -31,12 +31,12 @@ public class sign_in_tests
 			"request\trequest2\t2002\t1001\tsend\tOBJECT_ID_CELL\tcell\tHere is your cell");
 		string prefs = game.save(() => { cell_main.cell_dead_Num = 2; cell_main.datetime = DateTime.Now; });
 		using (var play = new game(prefs: prefs, facebook_file: fb)) {
-			play.run("tap option", "wait 2", "tap FBlogin", "wait 0.1", "tap reset", "wait 2");
+			play.run("tap option", "wait 2", "tap FBlogin", "tap reset", "wait 2");
 			Assert.Contains("Bob : Please help my dead cells", play.screen);
-			play.run("tap yes_to_request", "wait 0.1");
+			play.run("tap yes_to_request");
 			Assert.Contains("Cleo : Here is your cell", play.screen);
 			Assert.Contains("request\trequest3\t1001\t2001\tsend\tOBJECT_ID_CELL\tcell\tHere is your cell", records(fb, "request"));
-			play.run("tap yes_to_request", "wait 0.1");
+			play.run("tap yes_to_request");
 			Assert.DoesNotContain(play.screen, line => line.Contains(" : "));
 			Assert.Single(records(fb, "request"));
 		}
@@ -55,7 +55,7 @@ public class sign_in_tests
 			Assert.Contains("no 20006 in view", play.run("tap 20006"));
 			play.run("tap down_btn");
 			Assert.Contains(play.look(), t => t.name == "20007");
-			play.run("tap up_btn", "tap 2002", "wait 0.1", "tap cell_yes_send", "wait 0.1");
+			play.run("tap up_btn", "tap 2002", "tap cell_yes_send");
 			Assert.Contains("Nutrients   50", play.screen);
 		}
 		Assert.Equal(new[] { "request\trequest1\t1001\t2002\tsend\tOBJECT_ID_A\tT-192\tHere is a cell for you" }, records(fb, "request"));
@@ -69,13 +69,13 @@ public class sign_in_tests
 		string fb = account("score\t2001\t12", "score\t2003\t30", "score\t1001\t20");
 		string prefs = game.save(() => { cell_main.cell_dead_Num = 1; cell_main.datetime = DateTime.Now; cell_main.autologin = true; });
 		using var play = new game(prefs: prefs, facebook_file: fb);
-		play.run("wait 0.2", "tap option", "wait 2", "tap FBaskfor", "wait 0.1", "tap invite_friend", "wait 0.1");
+		play.run("wait 0.2", "tap option", "wait 2", "tap FBaskfor", "tap invite_friend");
 		string[] sent = records(fb, "request");
 		Assert.Equal(new[] { "askfor", "askfor", "askfor", "invite", "invite", "invite" }, sent.Select(r => r.Split('\t')[4]));
 		Assert.Equal(new[] { "2001", "2002", "2003" }, sent.Take(3).Select(r => r.Split('\t')[3]));
-		play.run("tap FBscore", "wait 0.1");
+		play.run("tap FBscore");
 		Assert.Contains("Dan   30\nAda   20\nBob   12", play.text);
-		play.run("tap return_FBscore", "tap FBscore", "wait 0.1");
+		play.run("tap return_FBscore", "tap FBscore");
 		Assert.Contains("Dan   30", play.text);
 	}
 
@@ -86,7 +86,7 @@ public class sign_in_tests
 		using var play = new game(seed: 1, prefs: game.save(() => cell_main.autologin = true), facebook_file: fb);
 		play.run("wait 0.2", "tap start", "wait 2", "tap go", "wait 62");
 		Assert.Equal(new[] { "score\t1001\t0" }, records(fb, "score"));
-		play.run("tap cell_0_0", "wait 0.1");
+		play.run("tap cell_0_0");
 		Assert.Equal("Cells Laboratory", play.screen[0]);
 	}
 }

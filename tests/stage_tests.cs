@@ -19,12 +19,12 @@ public class stage_tests
 	{
 		string prefs = game.save(() => cell_main.cell_total_exp = 5);
 		using (var play = new game(seed: 1, prefs: prefs)) {
-			play.run("tap start", "wait 2", "tap go", "wait 0.1");
+			play.run("tap start", "wait 2", "tap go");
 			Assert.True(play.logged("ad banner destroyed"));
 			Assert.Contains("ExP   0", play.screen);
 
 			game.thing sick = play.wait_for(t => t.colour == game.red && t.texture == "ez", 20);
-			play.run("drag " + string.Join(" ", neighbours(play.look(), sick)), "wait 0.1");
+			play.run("drag " + string.Join(" ", neighbours(play.look(), sick)));
 			Assert.Contains("ExP   1", play.screen);
 			Assert.Contains(play.look(), t => t.x == sick.x && t.y == sick.y && t.colour != game.red);
 
@@ -33,7 +33,7 @@ public class stage_tests
 			game.thing first = board.First(t => t.name.StartsWith("cell_") && t.colour != game.red && t.x < 0 && t.y == 0);
 			game.thing second = board.First(t => t.x == first.x + 2 && t.y == 0);
 			int cells = board.Count(t => t.name.StartsWith("cell_"));
-			play.run("drag " + first.name + " " + second.name, "wait 0.1");
+			play.run("drag " + first.name + " " + second.name);
 			Assert.Contains(play.look(), t => t.x == first.x + 1 && t.y == 0);
 			Assert.Equal(cells - 1, play.look().Count(t => t.name.StartsWith("cell_")));
 			play.run("wait 6");
@@ -45,7 +45,7 @@ public class stage_tests
 			play.run("wait 60");
 			Assert.Contains("Nutrients  1", play.screen);
 			Assert.Contains(play.screen, line => line.StartsWith("Cell Death  "));
-			play.run("wait 3", "tap cell_0_0", "wait 0.1", "tap option", "wait 2", "tap animation_off", "tap reset", "wait 2", "tap level_up", "wait 2");
+			play.run("wait 3", "tap cell_0_0", "tap option", "wait 2", "tap animation_off", "tap reset", "wait 2", "tap level_up", "wait 2");
 			Assert.Contains("Nutrients   6", play.screen);
 		}
 		game.load(prefs);
@@ -59,7 +59,7 @@ public class stage_tests
 		play.run("tap start", "wait 2", "tap to_training_zone", "wait 1.5");
 		Assert.Equal(new[] { "T-192-single*6" }, play.screen);
 		Assert.Contains(play.look(), t => t.name == "infected_cell" && t.colour == game.red);
-		play.run("tap infected_cell", "wait 0.1");
+		play.run("tap infected_cell");
 		Assert.Contains("Fail", play.screen);
 		play.run("tap nexts1", "wait 0.2");
 		Assert.Contains("T-192-single*6", play.screen);
@@ -69,7 +69,7 @@ public class stage_tests
 		Assert.Contains("Success", play.screen);
 		play.run("tap nexts1", "wait 0.2");
 		Assert.Contains("GA-28-combined*3", play.screen);
-		play.run("tap back_to_menu", "wait 0.1");
+		play.run("tap back_to_menu");
 		Assert.Equal(new[] { "Cells Laboratory", "Options", "Evolution", "Manual", "Growing" }, play.screen);
 	}
 }
