@@ -190,22 +190,38 @@ public static class scenes
 		look.cell_d = art("cell_d"); look.cell_e = art("cell_e"); look.cell_f = art("cell_f");
 	}
 
-	// The round: a board of cells 2 apart in rows 2 apart, every other row shifted by 1, so a
-	// touched cell (11 at scale 0.2) overlaps just its six neighbours. A ring of borders one step out.
+	// A cell's six neighbours: the cells above and below in its column, and two in each next column.
+	static readonly int[,] around = { { 0, 2 }, { 0, -2 }, { 2, 1 }, { 2, -1 }, { -2, 1 }, { -2, -1 } };
+
+	// The round's board: columns 2 apart from x = -12 to 12, cells 2 apart in a column, y = -3 .. 3
+	// where x = 0 (mod 4) and y = -2 .. 2 elsewhere, so a touched cell (11 at scale 0.2) overlaps
+	// just its six neighbours and a resting one (9.5) none.
+	static bool on_board(int x, int y)
+	{
+		return Math.Abs(x) <= 12 && (x % 4 == 0 ? Math.Abs(y) <= 3 && y % 2 != 0 : Math.Abs(y) <= 2 && y % 2 == 0);
+	}
+
+	static bool beside_board(int x, int y)
+	{
+		for (int i = 0; i < 6; i++) if (on_board(x + around[i, 0], y + around[i, 1])) return true;
+		return false;
+	}
+
+	// The round: the board, and a Border on every free spot next to an edge cell.
 	static void main_stage()
 	{
 		GameObject stage = thing("stage", null, 0, 0);
 		GameObject saver = save_load(stage);
 		// The gui starts first, so the board's cells take its cell_random.
 		instage_gui gui = thing("instage_gui", stage, 0, 0).AddComponent<instage_gui>();
-		gui.move_cam = camera(stage, 0, 0, 7);
+		gui.move_cam = camera(stage, 0, 0, 8.5f);
 		gui.save_load = saver;
 		gui.facebook = facebook(stage, gui.gameObject, saver, new Vector3(0, 0, 0));
 		gui.cell_bg = thing("cell_bg", stage, 0, 0);
 		gui.cell_bg.AddComponent<Renderer>();
 		gui.cover = inactive(thing("cover", stage, 0, 0));
 		gui.cover.transform.position = new Vector3(0, 0, -1);
-		gui.cover.AddComponent<BoxCollider2D>().size = new Vector2(24, 14);
+		gui.cover.AddComponent<BoxCollider2D>().size = new Vector2(30, 12);
 		gui.heart_sound = sound("heart_sound", stage);
 		gui.gui_text = text("gui_text", stage);
 		GUIText[] lines = new GUIText[19];
@@ -220,8 +236,9 @@ public static class scenes
 		for (int i = 0; i < 7; i++) sounds[i] = sound(sound_names[i], stage);
 		GameObject blood = inactive(thing("blood", stage, 0, -20));
 		blood.AddComponent<Renderer>();
-		for (int y = -4; y <= 4; y += 2)
-			for (int x = (y % 4 == 0 ? -8 : -9); x <= 9; x += 2) {
+		for (int x = -12; x <= 12; x += 2)
+			for (int y = -3; y <= 3; y++) {
+				if (!on_board(x, y)) continue;
 				cell_a cell = board_piece(stage, "cell_" + x + "_" + y, x, y, "cell").AddComponent<cell_a>();
 				cell.save_load = saver;
 				cell.ez = art("ez"); cell.cell_b = art("cell_b"); cell.cell_c = art("cell_c");
@@ -233,10 +250,10 @@ public static class scenes
 				cell.touch_sound = sounds[0]; cell.start_infected_sound = sounds[1]; cell.injection_sound = sounds[2];
 				cell.recycle_sound = sounds[3]; cell.blood_sound = sounds[4]; cell.cell_dead_sound = sounds[5]; cell.combine_sound = sounds[6];
 			}
-		for (int x = -9; x <= 9; x += 2) { board_piece(stage, "Border", x, 6, "Border"); board_piece(stage, "Border", x, -6, "Border"); }
-		foreach (int y in new[] { -4, 0, 4 }) { board_piece(stage, "Border", -10, y, "Border"); board_piece(stage, "Border", 10, y, "Border"); }
-		foreach (int y in new[] { -2, 2 }) { board_piece(stage, "Border", -11, y, "Border"); board_piece(stage, "Border", 11, y, "Border"); }
-		for (int i = 0; i < 4; i++) thing("Border_color", stage, i % 2 == 0 ? -12 : 12, i < 2 ? -7 : 7, "Border_color").AddComponent<Renderer>();
+		for (int x = -14; x <= 14; x += 2)
+			for (int y = -5; y <= 5; y++)
+				if ((x % 4 == 0) == (y % 2 != 0) && !on_board(x, y) && beside_board(x, y)) board_piece(stage, "Border", x, y, "Border");
+		for (int i = 0; i < 4; i++) thing("Border_color", stage, i % 2 == 0 ? -15 : 15, i < 2 ? -6 : 6, "Border_color").AddComponent<Renderer>();
 
 	}
 
@@ -257,7 +274,8 @@ public static class scenes
 		return go;
 	}
 
-	// The training: one infected cell in the middle and its six neighbours, one lesson a strain rule.
+	// The training, laid as the round's board: one infected cell in the middle, its six neighbours
+	// (cell_1 .. cell_6) and the twelve spots around them (cell_7 .. cell_18), one lesson a strain rule.
 	static void training_stage()
 	{
 		GameObject stage = thing("training", null, 0, 0);
@@ -265,19 +283,18 @@ public static class scenes
 		for (int i = 0; i < 7; i++) sounds[i] = sound("sound_" + i, stage);
 		GameObject blood = inactive(thing("blood", stage, 0, -20));
 		blood.AddComponent<Renderer>();
-		GameObject result = text("result_gui_text", stage).gameObject;
 
 		training_cell_infected infected = board_piece(stage, "infected_cell", 0, 0, "cell").AddComponent<training_cell_infected>();
-		infected.gui_text = result;
 		infected.cell_color = cell_part("cell_color", infected.gameObject);
 		infected.blood = blood;
 		infected.cell_a = art("cell_a"); infected.cell_b = art("cell_b"); infected.cell_c = art("cell_c");
 		infected.cell_d = art("cell_d"); infected.cell_e = art("cell_e"); infected.cell_f = art("cell_f");
 		infected.touch_sound = sounds[0]; infected.start_infected_sound = sounds[1]; infected.injection_sound = sounds[2];
 		infected.recycle_sound = sounds[3]; infected.blood_sound = sounds[4]; infected.cell_dead_sound = sounds[5]; infected.combine_sound = sounds[6];
-		int[,] around = { { -2, 0 }, { 2, 0 }, { -1, 2 }, { 1, 2 }, { -1, -2 }, { 1, -2 } };
-		for (int i = 0; i < 6; i++) {
-			training_cell cell = board_piece(stage, "cell_" + (i + 1), around[i, 0], around[i, 1], "cell").AddComponent<training_cell>();
+		int[,] spots = { { 0, 2 }, { 0, -2 }, { 2, 1 }, { 2, -1 }, { -2, 1 }, { -2, -1 },
+			{ 0, 4 }, { 0, -4 }, { 2, 3 }, { 2, -3 }, { -2, 3 }, { -2, -3 }, { 4, 2 }, { 4, 0 }, { 4, -2 }, { -4, 2 }, { -4, 0 }, { -4, -2 } };
+		for (int i = 0; i < 18; i++) {
+			training_cell cell = board_piece(stage, "cell_" + (i + 1), spots[i, 0], spots[i, 1], "cell").AddComponent<training_cell>();
 			cell.cell_color = cell_part("cell_color", cell.gameObject);
 			cell.blood = blood;
 			cell.cell_a = art("cell_a"); cell.cell_b = art("cell_b"); cell.cell_c = art("cell_c");
@@ -289,13 +306,15 @@ public static class scenes
 		training_how_to_play lessons = thing("training_how_to_play", stage, 0, 0).AddComponent<training_how_to_play>();
 		lessons.screenshot = thing("screenshot", stage, 0, 4);
 		lessons.screenshot.AddComponent<Renderer>();
-		lessons.btn = button("next", stage, 6, -3);
+		lessons.btn = button("next", stage, 7, -3);
 		lessons.gui_text = text("lesson_gui_text", stage);
+		// One text: the lesson's caption, and the infected cell's Success or Fail in its place.
+		infected.gui_text = lessons.gui_text.gameObject;
 		lessons.s1 = art("s1"); lessons.s2 = art("s2"); lessons.s3 = art("s3"); lessons.s4 = art("s4");
 		lessons.s5 = art("s5"); lessons.s6 = art("s6"); lessons.s7 = art("s7");
 		lessons.infected_cell_object = infected.gameObject;
-		button("redo", stage, 6, -1.5f);
-		button("back_to_menu", stage, 6, 3);
+		button("redo", stage, 7, -1.5f);
+		button("back_to_menu", stage, 7, 3);
 
 		training_instage_gui gui = thing("training_instage_gui", stage, 0, 0).AddComponent<training_instage_gui>();
 		gui.move_cam = camera(stage, 0, 0, 5);

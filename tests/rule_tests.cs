@@ -4,7 +4,7 @@ using Xunit;
 // The rules in cell_a that the round's jobs rest on.
 public class rule_tests
 {
-	const string magenta = "1.000, 0.000, 1.000, 1.000", cyan = "0.000, 1.000, 1.000, 1.000";
+	public const string magenta = "1.000, 0.000, 1.000, 1.000", cyan = "0.000, 1.000, 1.000, 1.000";
 
 	static game stage(int seed, System.Action set = null)
 	{
@@ -18,9 +18,23 @@ public class rule_tests
 	{
 		using var play = stage(2);
 		int cells = play.look().Count(t => t.name.StartsWith("cell_"));
-		play.run("drag cell_-8_0 cell_-6_0 cell_-4_0");
+		play.run("drag cell_-10_0 cell_-8_1 cell_-6_0");
 		Assert.Equal(cells, play.look().Count(t => t.name.StartsWith("cell_")));
-		Assert.DoesNotContain(play.look(), t => t.y == 0 && (t.x == -7 || t.x == -5));
+		Assert.DoesNotContain(play.look(), t => t.y == 0.5f && (t.x == -9 || t.x == -7));
+	}
+
+	[Fact]
+	public void merged_cells_a_diagonal_one_among_them_clear_a_type_one_cell()
+	{
+		using var play = stage(16);
+		game.thing sick = play.wait_for(t => t.colour == game.red && t.texture == "cell_b", 20);
+		string at(float dx, float dy) { return System.FormattableString.Invariant($"{sick.x + dx},{sick.y + dy}"); }
+		play.run("drag " + at(0, 2) + " " + at(2, 1), "drag " + at(2, -1) + " " + at(0, -2), "drag " + at(-2, -1) + " " + at(-2, 1));
+		var board = play.look();
+		foreach ((float dx, float dy) in new[] { (1f, 1.5f), (1f, -1.5f), (-2f, 0f) }) Assert.Contains(board, t => t.x == sick.x + dx && t.y == sick.y + dy);
+		play.run("drag " + at(1, 1.5f) + " " + at(1, -1.5f) + " " + at(-2, 0));
+		Assert.Contains("ExP   1", play.screen);
+		Assert.DoesNotContain(play.look(), t => t.x == sick.x && t.y == sick.y && t.colour == game.red);
 	}
 
 	[Fact]

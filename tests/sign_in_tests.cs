@@ -86,7 +86,7 @@ public class sign_in_tests
 		using var play = new game(seed: 1, prefs: game.save(() => cell_main.autologin = true), facebook_file: fb);
 		play.run("wait 0.2", "tap start", "wait 2", "tap go", "wait 62");
 		Assert.Equal(new[] { "score\t1001\t0" }, records(fb, "score"));
-		play.run("tap cell_0_0");
+		play.run("tap cell_0_1");
 		Assert.Equal("Cells Laboratory", play.screen[0]);
 	}
 }

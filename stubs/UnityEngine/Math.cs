@@ -28,7 +28,7 @@ namespace UnityEngine
 		public override string ToString() { return "(" + x.ToString("0.0#") + ", " + y.ToString("0.0#") + ", " + z.ToString("0.0#") + ")"; }
 	}
 
-	// Kept as Euler angles: nothing here turns by a rotation.
+	// Kept as Euler angles; box colliders turn by the angle about z.
 	public struct Quaternion
 	{
 		internal Vector3 euler;

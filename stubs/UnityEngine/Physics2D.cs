@@ -1,5 +1,6 @@
-// Stands in for Unity's 2D physics: axis-aligned box colliders and point queries.
+// Stands in for Unity's 2D physics: box colliders turned with their object about z, and point queries.
 using System;
+using System.Linq;
 
 namespace UnityEngine
 {
@@ -27,25 +28,45 @@ namespace UnityEngine
 			box_size = ((BoxCollider2D)original).box_size;
 		}
 
-		// The box is centred on the object, size times scale; rotation is ignored.
-		internal Vector2 extent()
+		// The box is centred on the object, size times scale, turned by the object's rotation about z.
+		Vector2 extent()
 		{
 			Vector3 scale = transform.lossy_scale();
 			return new Vector2(Math.Abs(box_size.x * scale.x) / 2, Math.Abs(box_size.y * scale.y) / 2);
+		}
+
+		// The box's own x and y directions.
+		Vector2[] axes()
+		{
+			double angle = transform.rotation.euler.z * Math.PI / 180;
+			return new[] { new Vector2((float)Math.Cos(angle), (float)Math.Sin(angle)), new Vector2((float)-Math.Sin(angle), (float)Math.Cos(angle)) };
+		}
+
+		static float dot(Vector2 a, float x, float y) { return a.x * x + a.y * y; }
+
+		// Half the box's width along a direction.
+		float reach(Vector2 direction)
+		{
+			Vector2 half = extent();
+			Vector2[] own = axes();
+			return half.x * Math.Abs(dot(direction, own[0].x, own[0].y)) + half.y * Math.Abs(dot(direction, own[1].x, own[1].y));
 		}
 
 		internal bool holds(Vector2 point)
 		{
 			Vector3 centre = transform.position;
 			Vector2 half = extent();
-			return Math.Abs(point.x - centre.x) <= half.x && Math.Abs(point.y - centre.y) <= half.y;
+			Vector2[] own = axes();
+			return Math.Abs(dot(own[0], point.x - centre.x, point.y - centre.y)) <= half.x && Math.Abs(dot(own[1], point.x - centre.x, point.y - centre.y)) <= half.y;
 		}
 
+		// Two boxes overlap unless one of their four side directions parts them.
 		internal bool overlaps(BoxCollider2D other)
 		{
 			Vector3 a = transform.position, b = other.transform.position;
-			Vector2 ha = extent(), hb = other.extent();
-			return Math.Abs(a.x - b.x) < ha.x + hb.x && Math.Abs(a.y - b.y) < ha.y + hb.y;
+			foreach (Vector2 direction in axes().Concat(other.axes()))
+				if (Math.Abs(dot(direction, b.x - a.x, b.y - a.y)) >= reach(direction) + other.reach(direction)) return false;
+			return true;
 		}
 	}
 
