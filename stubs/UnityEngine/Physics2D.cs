@@ -44,11 +44,9 @@ namespace UnityEngine
 
 		static float dot(Vector2 a, float x, float y) { return a.x * x + a.y * y; }
 
-		// Half the box's width along a direction.
-		float reach(Vector2 direction)
+		// Half the width along a direction of a box with these half sizes and own directions.
+		static float reach(Vector2 direction, Vector2 half, Vector2[] own)
 		{
-			Vector2 half = extent();
-			Vector2[] own = axes();
 			return half.x * Math.Abs(dot(direction, own[0].x, own[0].y)) + half.y * Math.Abs(dot(direction, own[1].x, own[1].y));
 		}
 
@@ -64,8 +62,10 @@ namespace UnityEngine
 		internal bool overlaps(BoxCollider2D other)
 		{
 			Vector3 a = transform.position, b = other.transform.position;
-			foreach (Vector2 direction in axes().Concat(other.axes()))
-				if (Math.Abs(dot(direction, b.x - a.x, b.y - a.y)) >= reach(direction) + other.reach(direction)) return false;
+			Vector2 half_a = extent(), half_b = other.extent();
+			Vector2[] own_a = axes(), own_b = other.axes();
+			foreach (Vector2 direction in own_a.Concat(own_b))
+				if (Math.Abs(dot(direction, b.x - a.x, b.y - a.y)) >= reach(direction, half_a, own_a) + reach(direction, half_b, own_b)) return false;
 			return true;
 		}
 	}
