@@ -1293,7 +1293,7 @@ public class start_menu_touch : MonoBehaviour
 		container = GameObject.Find("container");
 		// One page for every five children, the last one partly filled. For example, 23 children
 		// give 5 pages and 6 children give 2.
-		container_count = Mathf.RoundToInt((container.gameObject.transform.childCount + 4) / 5);
+		container_count = (container.gameObject.transform.childCount + 4) / 5;
 	}
 	
 	/// <summary>
