@@ -84,7 +84,19 @@ public class stage_tests
 			play.run("tap " + abnormal.x + "," + abnormal.y);
 		}
 		Assert.Equal(new[] { "Success" }, play.screen);
+
+		// Lesson 5 takes two rings, lesson 6 a ring of six merged pairs.
+		string ring = "drag 0,2 2,1 2,-1 0,-2 -2,-1 -2,1";
+		Assert.Equal(new[] { "Success" }, play.run("tap nexts4", "wait 1.5", ring, "wait 1", ring));
+		play.run("tap nexts5", "wait 1", "drag 0,4 0,2", "drag 0,-4 0,-2", "drag 4,2 2,1", "drag 4,-2 2,-1", "drag -4,2 -2,1", "drag -4,-2 -2,-1");
+		Assert.Equal(new[] { "Success" }, play.run("drag 0,3 3,1.5 3,-1.5 0,-3 -3,-1.5 -3,1.5"));
+
+		// Left during lesson 7, whose dying cell is shared: the next visit is a plain lesson 1.
+		Assert.Equal(new[] { "Cells recovery-Inject dying cells" }, play.run("tap nexts6", "wait 1"));
 		play.run("tap back_to_menu");
 		Assert.Equal(new[] { "Cells Laboratory", "Options", "Evolution", "Manual", "Growing" }, play.screen);
+		play.run("tap start", "wait 2", "tap to_training_zone", "wait 1.5");
+		Assert.Contains(play.look(), t => t.name == "infected_cell" && t.colour == game.red);
+		Assert.Equal(new[] { "Success" }, play.run("drag cell_1 cell_3 cell_4 cell_2 cell_6 cell_5"));
 	}
 }

@@ -2,7 +2,7 @@ using UnityEngine;
 using System;
 
 /// <summary>
-/// Mutable statics shared by all game scripts, reset only on domain reload.
+/// Mutable statics shared by all game scripts; the stages' Awake resets the round's state.
 /// </summary>
 public class cell_main : MonoBehaviour {
 	static public int total_infected = 1, cell_redo = 1, cell_infecting_time = 10, cell_separate_time = 6, cell_dead_true_time = 10,

@@ -69,6 +69,11 @@ public class instage_gui : MonoBehaviour
 		cell_main.cell_on_yellow=0;
 		cell_main.cell_recycle=false;
 		cell_main.cell_redo=1;
+		cell_main.cell_f_is_start=false;
+		cell_main.cell_on_purple_one=false;
+		cell_main.cell_on_purple=0;
+		cell_main.cell_on_purple_count=0;
+		cell_main.cell_on_purple_start=false;
 		
 		cell_main.cell_infecting_time=10;
 		cell_main.cell_separate_time=6;

@@ -370,8 +370,8 @@ public class training_cell : MonoBehaviour
 			cell_e_turnBlack();
 	}
 	
-		// Only one type 2 cell can be infected at once; cell_on_purple_one stays set until it dies
-		// or is recycled.
+		// Only one type 2 cell can be infected at once; cell_on_purple_one stays set until it dies,
+		// is recycled or the stage is entered again.
 		if (!startinfected && !cell_combine_two && !cell_dead && cell_type == 2 && !cell_d_never_infected && !cell_combine_destroy && infected_control == true && !cell_main.cell_on_purple_one && cell_main.infected < cell_main.total_infected)	{
 		startinfected = true;
 		cell_main.cell_on_purple_one = true;

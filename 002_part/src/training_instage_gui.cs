@@ -47,8 +47,8 @@ public class training_instage_gui : MonoBehaviour
 	
 	public virtual void Awake() {
 		csScript = this.GetComponent("cell_main") as cell_main;
-		// These static cell_main values carry over from earlier scenes, so they are reset here
-		// before any cell's Start reads them.
+		// These static values carry over from earlier scenes, so they are reset here before any
+		// cell's Start reads them.
 		cell_main.cell_combine_stop = false;
 		cell_main.cell_combine_success = false;
 		cell_main.infected = 0;
@@ -56,6 +56,12 @@ public class training_instage_gui : MonoBehaviour
 		cell_main.cell_on_yellow = 0;
 		cell_main.cell_recycle = false;
 		cell_main.cell_redo = 1;
+		cell_main.cell_f_is_start = false;
+		cell_main.cell_on_purple_one = false;
+		cell_main.cell_on_purple = 0;
+		cell_main.cell_on_purple_count = 0;
+		cell_main.cell_on_purple_start = false;
+		training_cell_infected.cell_dead = false;
 		cell_main.cell_infecting_time = 10;
 		cell_main.cell_separate_time = 6;
 		cell_main.cell_dead_true_time = 10;
