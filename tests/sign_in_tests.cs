@@ -53,7 +53,7 @@ public class sign_in_tests
 			play.run("wait 0.2", "tap level_up", "wait 2", "tap cell_a", "wait 1.1");
 			Assert.Contains("Bob\nCleo\nDan\nPal4", play.text);
 			Assert.Contains("no 20006 in view", play.run("tap 20006"));
-			play.run("tap down_btn");
+			play.run("tap down_btn", "tap down_btn");
 			Assert.Contains(play.look(), t => t.name == "20007");
 			play.run("tap up_btn", "tap 2002", "tap cell_yes_send");
 			Assert.Contains("Nutrients   50", play.screen);

@@ -93,6 +93,7 @@ public class stage_tests
 
 		// Left during lesson 7, whose dying cell is shared: the next visit is a plain lesson 1.
 		Assert.Equal(new[] { "Cells recovery-Inject dying cells" }, play.run("tap nexts6", "wait 1"));
+		Assert.Contains(play.look(), t => t.name == "infected_cell" && t.texture == "cell_a" && t.colour == rule_tests.magenta);
 		play.run("tap back_to_menu");
 		Assert.Equal(new[] { "Cells Laboratory", "Options", "Evolution", "Manual", "Growing" }, play.screen);
 		play.run("tap start", "wait 2", "tap to_training_zone", "wait 1.5");

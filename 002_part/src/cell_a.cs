@@ -544,7 +544,7 @@ public class cell_a : UnityEngine.MonoBehaviour
 		// 2 it needs 7 resets, and then cell_redo rises to 3 for the next one.
 		if (count_Num > 3 * cell_main.cell_redo && stopinfected == false && cell_dead == isTrue) {
 			// count_Num is copied into the clone, so it is reset here.
-			count_Num = 1;
+			count_Num = 0;
 			cell_dead = false;
 			stopinfected = true;
 			cell_main.cell_redo++;
@@ -627,6 +627,7 @@ public class cell_a : UnityEngine.MonoBehaviour
 			if (randomNum < 3 * cell_main.cell_b_lv) {
 				cell_dead = false;
 				stopinfected   = true;
+				count_Num = 0;
 				// Setting stopinfected before cloning carries it into the copy, so the revived
 				// cell does not at once re-enter the infected branches.
 				UnityEngine.Object.Instantiate (this.gameObject, ((UnityEngine.Component) this).transform.position,
@@ -641,6 +642,7 @@ public class cell_a : UnityEngine.MonoBehaviour
 			if (randomNum < 3 * cell_main.cell_c_lv) {
 				cell_dead = false;
 				stopinfected   = true;
+				count_Num = 0;
 				UnityEngine.Object.Instantiate (this.gameObject, ((UnityEngine.Component) this).transform.position,
 					((UnityEngine.Component) this).transform.rotation);
 				recycle_sound.gameObject.audio.Play ();
@@ -824,6 +826,7 @@ public class cell_a : UnityEngine.MonoBehaviour
 		yield return new UnityEngine.WaitForSeconds (0.5f);
 		cell_e_barrier_1            = false;
 		cell_main.cell_recycle   = false;
+		cell_main.cell_combine_stop = false;
 	}
 	
 	public virtual IEnumerator cell_f_turnBlack_delay ()

@@ -176,12 +176,13 @@ public class instage_gui : MonoBehaviour
 	{
 			if(Input.GetMouseButtonDown(0))
 			checkTouch(Input.mousePosition);
-			
-			 if(Input.GetMouseButton(0) && On_end_bool==false)//按住情況
+			else if(Input.GetMouseButton(0) && On_end_bool==false)//按住情況
 			checkTouch(Input.mousePosition);
-			
-			// Release handling and the exp thresholds run only in this editor branch.
-			if(Input.GetMouseButtonUp(0) && On_end_bool==false)
+	}
+
+			// A release in the editor, or a finger lifted on a device, ends the stroke and applies
+			// the exp thresholds.
+			if((Input.GetMouseButtonUp(0) || (Input.touchCount > 0 && Input.GetTouch(0).phase == TouchPhase.Ended)) && On_end_bool==false)
 			{
 				// Re-queried on release so that cells spawned or removed since Start are included.
 				// Null entries are skipped.
@@ -248,7 +249,6 @@ public class instage_gui : MonoBehaviour
 				}
 			
 			}
-						}	
 	}
 
 

@@ -45,13 +45,14 @@ public class ready : MonoBehaviour {
 	public void reset () {
 
 		// Each dead cell takes 15 minutes to come back, counted from cell_main.datetime. Example:
-		// 3 dead gives 45 min. After 20 min, 25 min remain, and 25/15 + 1 gives 2 dead.
+		// 3 dead gives 45 min. After 20 min, 25 min remain, and (25 + 14)/15 gives 2 dead; after
+		// 30 min, 15 min remain and (15 + 14)/15 gives 1.
 		start_cell_dead_time_left = cell_main.start_cell_dead_Num * 15;
 		time_left = DateTime.Now.Subtract(cell_main.datetime);
 		cell_dead_time_left = start_cell_dead_time_left - Mathf.RoundToInt((float)time_left.TotalMinutes);
 
 		// The division is integer, so the count drops only at whole 15-minute steps.
-		if (cell_dead_time_left < start_cell_dead_time_left) cell_main.cell_dead_Num = Mathf.RoundToInt(cell_dead_time_left/15) + 1;
+		if (cell_dead_time_left < start_cell_dead_time_left) cell_main.cell_dead_Num = Mathf.RoundToInt((cell_dead_time_left + 14)/15);
 
 		// A DateTime.MinValue datetime also lands here, because its elapsed time exceeds any
 		// count.

@@ -565,8 +565,8 @@ public class start_menu_touch : MonoBehaviour
 				
 				admob.gameObject.SendMessage("DestroyAd");
 				
-				// The snapshot is retaken right before the stage loads, which drops any
-				// replenishments counted against the old snapshot.
+				// The snapshot is retaken right before the stage loads; a replenishment lowered
+				// cell_dead_Num as well, so it is kept.
 				cell_main.start_cell_dead_Num = cell_main.cell_dead_Num;
 				Application.LoadLevelAdditive("main_stage");
 			}
@@ -1204,9 +1204,9 @@ public class start_menu_touch : MonoBehaviour
 		        container.gameObject.transform.position = local_vect;
 				go_to_page = go_to_page - 1;
 			}
-			// Down stops once page reaches container_count and does nothing when there is one page
-			// or fewer. With 3 pages, page can reach 3.
-			if(hit.transform.gameObject.name == "down_btn" && container_count > 1 && container_count > go_to_page) 
+			// Down stops at the last page, container_count - 1, and does nothing when there is one
+			// page or fewer. With 3 pages, page can reach 2.
+			if(hit.transform.gameObject.name == "down_btn" && container_count > 1 && container_count > go_to_page + 1) 
 			{
 				Vector3 local_vect = container.gameObject.transform.position;
 		        local_vect.y = local_vect.y + 6.9f;

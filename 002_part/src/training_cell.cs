@@ -428,7 +428,7 @@ public class training_cell : MonoBehaviour
 		// cell_redo 1, four counts are needed. Each comeback makes the next one take three counts
 		// more.
 		if (count_Num > 3 * cell_main.cell_redo && !stopinfected && cell_dead == true) {
-		count_Num = 1;
+		count_Num = 0;
 		cell_dead = false;
 		stopinfected = true;
 		cell_main.cell_redo ++;
@@ -500,6 +500,7 @@ public class training_cell : MonoBehaviour
 			if (randomNum < 3 * cell_main.cell_b_lv) {
 			cell_dead = false;
 			stopinfected = true;
+			count_Num = 0;
 			Instantiate(gameObject, transform.position, transform.rotation);
 			recycle_sound.gameObject.audio.Play();
 			Destroy(gameObject);
@@ -510,6 +511,7 @@ public class training_cell : MonoBehaviour
 			if (randomNum < 3 * cell_main.cell_c_lv) {
 			cell_dead = false;
 			stopinfected = true;
+			count_Num = 0;
 			Instantiate(gameObject, transform.position, transform.rotation);
 			recycle_sound.gameObject.audio.Play();
 			Destroy(gameObject);

@@ -512,7 +512,7 @@ public class training_cell_infected : MonoBehaviour {
 		}
 		//---------------------------------------------------------------
 		if (count_Num > 3*cell_main.cell_redo && stopinfected == false && cell_dead == true) {
-			count_Num = 1;
+			count_Num = 0;
 			cell_dead = false;
 			stopinfected = true;
 			StartCoroutine_Auto (restart());
@@ -575,6 +575,7 @@ public class training_cell_infected : MonoBehaviour {
 			if (randomNum < (3 * cell_main.cell_b_lv)){
 				cell_dead = false;
 				stopinfected = true;
+				count_Num = 0;
 				StartCoroutine_Auto (restart());
 				recycle_sound.gameObject.audio.Play();
 			}
@@ -584,6 +585,7 @@ public class training_cell_infected : MonoBehaviour {
 			if (randomNum < (3 * cell_main.cell_c_lv)){
 				cell_dead = false;
 				stopinfected = true;
+				count_Num = 0;
 				StartCoroutine_Auto (restart());
 				recycle_sound.gameObject.audio.Play();
 			}
@@ -711,9 +713,10 @@ public class training_cell_infected : MonoBehaviour {
 	{
 		yield return new WaitForSeconds(0.5f);
 		cell_e_barrier_1 = false;
-		// This path never calls restart, which is what otherwise lowers the global recycle flag,
-		// so it is lowered here.
+		// This path never calls restart, which is what otherwise lowers the global recycle and
+		// combine-stop flags, so they are lowered here.
 		cell_main.cell_recycle = false;
+		cell_main.cell_combine_stop = false;
 	}
 
 	public virtual System.Collections.IEnumerator cell_f_turnBlack_delay ()

@@ -140,12 +140,11 @@ public class training_how_to_play : MonoBehaviour
 	public virtual IEnumerator how_s7() {
 		screenshot.gameObject.renderer.material.mainTexture = s7;
 		gui_text.guiText.text = text_8;
-		// Here change_cell_type is sent before cell_type is set to 0, so the rebuild sees the type
-		// left by the previous round. Setting the static cell_dead flag puts the sample into the
-		// dying-cell case for the recovery round.
-		infected_cell_object.gameObject.SendMessage("change_cell_type");
+		// Setting the static cell_dead flag puts the sample into the dying-cell case for the
+		// recovery round.
 		(infected_cell_object.GetComponent(typeof(training_cell_infected)) as training_cell_infected).cell_type = 0;
 		training_cell_infected.cell_dead = true;
+		infected_cell_object.gameObject.SendMessage("change_cell_type");
 		yield return new WaitForSeconds(0.1f);
 		btn.gameObject.name = "nexts7";
 	}

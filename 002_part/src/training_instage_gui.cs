@@ -98,40 +98,41 @@ public class training_instage_gui : MonoBehaviour
 			// On mobile, only the first finger is read, and only when it first touches down.
 			if ((Input.touchCount) > 0) if ((Input.GetTouch(0).phase) == TouchPhase.Began) checkTouch(Input.GetTouch(0).position);
 		} else if (platform == RuntimePlatform.WindowsEditor) {
-			// In the editor, a press and a held button both call checkTouch, so hits repeat every
-			// frame while the button is down. Other platforms get no input here.
+			// In the editor, a press and then each frame the button is held call checkTouch, so
+			// hits repeat every frame while the button is down. Other platforms get no input here.
 			if (Input.GetMouseButtonDown(0)) checkTouch(Input.mousePosition);
-			if (Input.GetMouseButton(0)) checkTouch(Input.mousePosition);
-			// On release, every cell is told to reset its drag state. cell_on_yellow is cleared
-			// and the border colliders shrink back to 9.5 × 9.5.
-			if (Input.GetMouseButtonUp(0)) {
-				cell = GameObject.FindGameObjectsWithTag("cell");
-				cell_two = GameObject.FindGameObjectsWithTag("cell_two");
-				cell_main.cell_on_yellow = 0;
-				for (int cell_index = 0; cell_index < cell.Length; cell_index++) {
-					GameObject single_cell = cell[cell_index];
-					if (single_cell != null) single_cell.gameObject.SendMessage("mousebuttonUp_reset");
-				}
-				for (int cell_two_index = 0; cell_two_index < cell_two.Length; cell_two_index++) {
-					GameObject double_cell = cell_two[cell_two_index];
-					if (double_cell != null) double_cell.gameObject.SendMessage("mousebuttonUp_reset");
-				}
-				for (int border_index = 0; border_index < cell_border.Length; border_index++) {
-					BoxCollider2D border_collider = cell_border[border_index].transform.gameObject.GetComponent(typeof(BoxCollider2D)) as BoxCollider2D;
-					Vector2 border_size = border_collider.size;
-					border_size.x = 9.5f;
-					border_size.y = 9.5f;
-					border_collider.size = border_size;
-				}
+			else if (Input.GetMouseButton(0)) checkTouch(Input.mousePosition);
+		}
+		// On release, or when the finger lifts on a device, every cell is told to reset its drag
+		// state. cell_on_yellow is cleared and the border colliders shrink back to 9.5 × 9.5.
+		if (Input.GetMouseButtonUp(0) || (Input.touchCount > 0 && Input.GetTouch(0).phase == TouchPhase.Ended)) {
+			cell = GameObject.FindGameObjectsWithTag("cell");
+			cell_two = GameObject.FindGameObjectsWithTag("cell_two");
+			cell_main.cell_on_yellow = 0;
+			for (int cell_index = 0; cell_index < cell.Length; cell_index++) {
+				GameObject single_cell = cell[cell_index];
+				if (single_cell != null) single_cell.gameObject.SendMessage("mousebuttonUp_reset");
+			}
+			for (int cell_two_index = 0; cell_two_index < cell_two.Length; cell_two_index++) {
+				GameObject double_cell = cell_two[cell_two_index];
+				if (double_cell != null) double_cell.gameObject.SendMessage("mousebuttonUp_reset");
+			}
+			for (int border_index = 0; border_index < cell_border.Length; border_index++) {
+				BoxCollider2D border_collider = cell_border[border_index].transform.gameObject.GetComponent(typeof(BoxCollider2D)) as BoxCollider2D;
+				Vector2 border_size = border_collider.size;
+				border_size.x = 9.5f;
+				border_size.y = 9.5f;
+				border_collider.size = border_size;
 			}
 		}
 	}
 	
 	/// <summary>
-	/// pos is unboxed as a Vector3.
+	/// Touch passes a boxed Vector2 and the mouse a boxed Vector3; pos is unboxed as the type it
+	/// holds.
 	/// </summary>
 	public virtual void checkTouch(object pos) {
-		Vector3 world_pos = Camera.main.ScreenToWorldPoint((Vector3) pos);
+		Vector3 world_pos = Camera.main.ScreenToWorldPoint(pos is Vector2 ? (Vector3)(Vector2) pos : (Vector3) pos);
 		Vector2 touch_pos = new Vector2(world_pos.x, world_pos.y);
 		Collider2D hits = Physics2D.OverlapPoint(touch_pos);
 		if (hits) {
