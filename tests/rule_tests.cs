@@ -50,6 +50,27 @@ public class rule_tests
 	}
 
 	[Fact]
+	public void a_cell_revived_by_a_cleared_neighbour_needs_every_injection_when_it_dies_again()
+	{
+		using var play = stage(2, () => { cell_main.cell_b_lv = cell_main.cell_c_lv = 3; cell_main.datetime_cell_b = cell_main.datetime_cell_c = System.DateTime.Now.AddHours(1); });
+		game.thing dying = play.wait_for(t => t.colour == magenta, 55);
+		string inject = System.FormattableString.Invariant($"tap {dying.x},{dying.y}");
+		bool still_dying() { return play.look().Any(t => t.x == dying.x && t.y == dying.y && t.colour == magenta); }
+		play.run(inject, inject, inject);
+		Assert.NotNull(play.wait_for(t => t.colour == game.red && t.texture == "cell_c", 8));
+		for (int touched = 0; touched < 4; touched++) {
+			game.thing abnormal = play.wait_for(t => t.colour == cyan, 5);
+			play.run(System.FormattableString.Invariant($"tap {abnormal.x},{abnormal.y}"));
+		}
+		Assert.False(still_dying());
+		Assert.NotNull(play.wait_for(t => t.x == dying.x && t.y == dying.y && t.colour == magenta, 40));
+		play.run(inject, inject);
+		Assert.True(still_dying());
+		play.run(inject, inject);
+		Assert.False(still_dying());
+	}
+
+	[Fact]
 	public void a_type_two_cell_spreads_secondary_infections_and_clears_when_four_are_touched()
 	{
 		using var play = stage(4, () => { cell_main.cell_a_lv = 2; cell_main.datetime_cell_a = System.DateTime.Now.AddHours(1); });
