@@ -56,8 +56,7 @@ public class cell_a : UnityEngine.MonoBehaviour
 	// Use this for initialization
 	public virtual IEnumerator Start ()
 	{
-		bool isTrue = true;
-		csScript = (cell_main)((UnityEngine.Component) this).GetComponent("cell_main");
+		csScript = (cell_main) GetComponent ("cell_main");
 		startinfected = false;
 		stopinfected = false;
 		combine_ver_a = 0;
@@ -71,32 +70,25 @@ public class cell_a : UnityEngine.MonoBehaviour
 		cell_on_purple = false;
 		cell_color.gameObject.renderer.material.color = UnityEngine.Color.white;
 		cell_color_infected.gameObject.renderer.material.color = UnityEngine.Color.white;
-		if (cell_dead == isTrue) {
+		if (cell_dead == true) {
 			cell_color.gameObject.animation.Play ("cell_combine_two");
 			cell_color.gameObject.renderer.material.color = UnityEngine.Color.magenta;
 			cell_color_infected.gameObject.renderer.material.color = UnityEngine.Color.magenta;
 			cell_dead_sound.gameObject.audio.Play ();
 			StartCoroutine_Auto (cell_dead_true ());
 		}
-		if (cell_d_never_infected == isTrue) {
+		if (cell_d_never_infected == true) {
 			cell_color.gameObject.renderer.material.color = UnityEngine.Color.green;
 			cell_color_infected.gameObject.renderer.material.color = UnityEngine.Color.green;
 		}
 		// 9.5 is the idle collider size, and the other methods test the width for exactly this
 		// value.
-		float sizeX = 9.5f;
-		UnityEngine.Vector2 sizeForX = ((UnityEngine.BoxCollider2D)((UnityEngine.Component) this).gameObject.GetComponent (typeof(UnityEngine.BoxCollider2D))).size;
-		sizeForX.x = sizeX;
-		((UnityEngine.BoxCollider2D)((UnityEngine.Component) this).gameObject.GetComponent (typeof(UnityEngine.BoxCollider2D))).size = sizeForX;
-		float sizeY              = 9.5f;
-		UnityEngine.Vector2 sizeForY = ((UnityEngine.BoxCollider2D)((UnityEngine.Component) this).gameObject.GetComponent (typeof(UnityEngine.BoxCollider2D))).size;
-		sizeForY.y = sizeY;
-		((UnityEngine.BoxCollider2D)((UnityEngine.Component) this).gameObject.GetComponent (typeof(UnityEngine.BoxCollider2D))).size = sizeForY;
+		GetComponent<UnityEngine.BoxCollider2D> ().size = new UnityEngine.Vector2 (9.5f, 9.5f);
 		// For a combined cell, cell_x_pos and cell_y_pos hold the partner's position, which is
 		// kept here as the origin for separating.
 		cell_x_pos_origen = cell_x_pos;
 		cell_y_pos_origen = cell_y_pos;
-		if (cell_combine_two == isTrue) {
+		if (cell_combine_two == true) {
 			cell_color.gameObject.animation.Play ("cell_combine_two");
 			combine_sound.gameObject.audio.Play();
 			// A combined cell lives for cell_main.cell_separate_time and then splits back into its
@@ -107,9 +99,9 @@ public class cell_a : UnityEngine.MonoBehaviour
 		// The fresh cell records its own position as the centre to return to when a combine
 		// splits, and it picks a new type. cell_random bounds the range of types.
 		if (cell_combine_two == false) {
-			((UnityEngine.Component) this).gameObject.tag = "cell";
-			cell_x_pos_center = ((UnityEngine.Component) this).transform.position.x;
-			cell_y_pos_center = ((UnityEngine.Component) this).transform.position.y;
+			gameObject.tag = "cell";
+			cell_x_pos_center = transform.position.x;
+			cell_y_pos_center = transform.position.y;
 			cell_color.gameObject.animation.Play ("cell_recycle");
 			// Range(0, n) on integers excludes n, so types run from 0 to cell_random - 1.
 			randomNum = UnityEngine.Random.Range (0, cell_main.cell_random);
@@ -168,91 +160,48 @@ public class cell_a : UnityEngine.MonoBehaviour
 	
 	public virtual IEnumerator cell_two_collider ()
 	{
-		int smallX              = 1;
-		UnityEngine.Vector2 smallSizeX = ((UnityEngine.BoxCollider2D)((UnityEngine.Component) this).gameObject.GetComponent (typeof(UnityEngine.BoxCollider2D))).size;
-		smallSizeX.x = smallX;
-		((UnityEngine.BoxCollider2D)((UnityEngine.Component) this).gameObject.GetComponent (typeof(UnityEngine.BoxCollider2D))).size = smallSizeX;
-		int smallY = 1;
-		UnityEngine.Vector2 smallSizeY = ((UnityEngine.BoxCollider2D)((UnityEngine.Component) this).gameObject.GetComponent (typeof(UnityEngine.BoxCollider2D))).size;
-		smallSizeY.y = smallY;
-		((UnityEngine.BoxCollider2D)((UnityEngine.Component) this).gameObject.GetComponent (typeof(UnityEngine.BoxCollider2D))).size = smallSizeY;
+		GetComponent<UnityEngine.BoxCollider2D> ().size = new UnityEngine.Vector2 (1, 1);
 		cell_color.gameObject.renderer.material.color = UnityEngine.Color.yellow;
 		cell_color_infected.gameObject.renderer.material.color = UnityEngine.Color.yellow;
 		yield return new UnityEngine.WaitForSeconds (0.03f);
-		int bigX = 11;
-		UnityEngine.Vector2 bigSizeX = ((UnityEngine.BoxCollider2D)((UnityEngine.Component) this).gameObject.GetComponent (typeof(UnityEngine.BoxCollider2D))).size;
-		bigSizeX.x = bigX;
-		((UnityEngine.BoxCollider2D)((UnityEngine.Component) this).gameObject.GetComponent (typeof(UnityEngine.BoxCollider2D))).size = bigSizeX;
-		float bigY = 11.2f;
-		UnityEngine.Vector2 bigSizeY = ((UnityEngine.BoxCollider2D)((UnityEngine.Component) this).gameObject.GetComponent (typeof(UnityEngine.BoxCollider2D))).size;
-		bigSizeY.y = bigY;
-		((UnityEngine.BoxCollider2D)((UnityEngine.Component) this).gameObject.GetComponent (typeof(UnityEngine.BoxCollider2D))).size = bigSizeY;
+		GetComponent<UnityEngine.BoxCollider2D> ().size = new UnityEngine.Vector2 (11, 11.2f);
 	}
 	
 	public virtual IEnumerator cell_collider ()
 	{
-		bool isTrue = true;
 		// A width of 9.5 means the cell is idle and has not been touched since the last reset; a
 		// touched cell is widened to 11 below, so a second call during the same stroke does
 		// nothing.
-		if (((UnityEngine.BoxCollider2D)((UnityEngine.Component) this).gameObject.GetComponent (typeof(UnityEngine.BoxCollider2D))).size.x == 9.5f) {
+		if (GetComponent<UnityEngine.BoxCollider2D> ().size.x == 9.5f) {
 			if (cell_dead == false & startinfected == false) {
 				// cell_main.cell_on_yellow counts the cells touched in one stroke. A combined,
 				// infected or dead cell adds 10, which pushes the total past 2, and Update then
 				// cancels any combine.
 				if (cell_combine_two == false)                cell_main.cell_on_yellow++;
-				if (cell_combine_two == isTrue)                cell_main.cell_on_yellow += 10;
+				if (cell_combine_two == true) cell_main.cell_on_yellow += 10;
 				cell_color.gameObject.renderer.material.color = UnityEngine.Color.yellow;
 				cell_color_infected.gameObject.renderer.material.color = UnityEngine.Color.yellow;
 				touch_sound.gameObject.audio.Play ();
 			}
-			if (startinfected == isTrue)      cell_main.cell_on_yellow += 10;
-			if (cell_dead == isTrue) cell_main.cell_on_yellow += 10;
-			if (cell_dead == isTrue) {
+			if (startinfected == true) cell_main.cell_on_yellow += 10;
+			if (cell_dead == true) cell_main.cell_on_yellow += 10;
+			if (cell_dead == true) {
 				// Setting the size to 9.4 by 10 takes a dead cell out of the 9.5 check, and the
 				// height of 10 is what mousebuttonUp_reset counts in count_Num.
-				float deadX = 9.4f;
-				UnityEngine.Vector2 deadSizeX = ((UnityEngine.BoxCollider2D)((UnityEngine.Component) this).gameObject.GetComponent (typeof(UnityEngine.BoxCollider2D))).size;
-				deadSizeX.x = deadX;
-				((UnityEngine.BoxCollider2D)((UnityEngine.Component) this).gameObject.GetComponent (typeof(UnityEngine.BoxCollider2D))).size = deadSizeX;
-				int deadY              = 10;
-				UnityEngine.Vector2 deadSizeY = ((UnityEngine.BoxCollider2D)((UnityEngine.Component) this).gameObject.GetComponent (typeof(UnityEngine.BoxCollider2D))).size;
-				deadSizeY.y = deadY;
-				((UnityEngine.BoxCollider2D)((UnityEngine.Component) this).gameObject.GetComponent (typeof(UnityEngine.BoxCollider2D))).size = deadSizeY;
+				GetComponent<UnityEngine.BoxCollider2D> ().size = new UnityEngine.Vector2 (9.4f, 10);
 				cell_color.gameObject.renderer.material.color = UnityEngine.Color.green;
 				cell_color_infected.gameObject.renderer.material.color = UnityEngine.Color.green;
 				injection_sound.gameObject.audio.Play ();
 			}
 			if (cell_dead == false && cell_combine_two == false) {
-				int touchedX              = 11;
-				UnityEngine.Vector2 touchedSizeX = ((UnityEngine.BoxCollider2D)((UnityEngine.Component) this).gameObject.GetComponent (typeof(UnityEngine.BoxCollider2D))).size;
-				touchedSizeX.x = touchedX;
-				((UnityEngine.BoxCollider2D)((UnityEngine.Component) this).gameObject.GetComponent (typeof(UnityEngine.BoxCollider2D))).size = touchedSizeX;
-				int touchedY              = 11;
-				UnityEngine.Vector2 touchedSizeY = ((UnityEngine.BoxCollider2D)((UnityEngine.Component) this).gameObject.GetComponent (typeof(UnityEngine.BoxCollider2D))).size;
-				touchedSizeY.y = touchedY;
-				((UnityEngine.BoxCollider2D)((UnityEngine.Component) this).gameObject.GetComponent (typeof(UnityEngine.BoxCollider2D))).size = touchedSizeY;
+				GetComponent<UnityEngine.BoxCollider2D> ().size = new UnityEngine.Vector2 (11, 11);
 			}
-			if (cell_combine_two == isTrue) {
+			if (cell_combine_two == true) {
 				// A combined cell shrinks to 5 for 0.03 s and then grows to 11.2, so triggers fire
 				// again and neighbours count an 11.2 contact.
-				int smallX              = 5;
-				UnityEngine.Vector2 smallSizeX = ((UnityEngine.BoxCollider2D)((UnityEngine.Component) this).gameObject.GetComponent (typeof(UnityEngine.BoxCollider2D))).size;
-				smallSizeX.x = smallX;
-				((UnityEngine.BoxCollider2D)((UnityEngine.Component) this).gameObject.GetComponent (typeof(UnityEngine.BoxCollider2D))).size = smallSizeX;
-				int smallY = 5;
-				UnityEngine.Vector2 smallSizeY = ((UnityEngine.BoxCollider2D)((UnityEngine.Component) this).gameObject.GetComponent (typeof(UnityEngine.BoxCollider2D))).size;
-				smallSizeY.y = smallY;
-				((UnityEngine.BoxCollider2D)((UnityEngine.Component) this).gameObject.GetComponent (typeof(UnityEngine.BoxCollider2D))).size = smallSizeY;
+				GetComponent<UnityEngine.BoxCollider2D> ().size = new UnityEngine.Vector2 (5, 5);
 				yield return new UnityEngine.WaitForSeconds (0.03f);
-				int bigX      = 11;
-				UnityEngine.Vector2 bigSizeX = ((UnityEngine.BoxCollider2D)((UnityEngine.Component) this).gameObject.GetComponent (typeof(UnityEngine.BoxCollider2D))).size;
-				bigSizeX.x = bigX;
-				((UnityEngine.BoxCollider2D)((UnityEngine.Component) this).gameObject.GetComponent (typeof(UnityEngine.BoxCollider2D))).size = bigSizeX;
-				float bigY = 11.2f;
-				UnityEngine.Vector2 bigSizeY = ((UnityEngine.BoxCollider2D)((UnityEngine.Component) this).gameObject.GetComponent (typeof(UnityEngine.BoxCollider2D))).size;
-				bigSizeY.y = bigY;
-				((UnityEngine.BoxCollider2D)((UnityEngine.Component) this).gameObject.GetComponent (typeof(UnityEngine.BoxCollider2D))).size = bigSizeY;
+				GetComponent<UnityEngine.BoxCollider2D> ().size = new UnityEngine.Vector2 (11, 11.2f);
 			}
 			// The first cell touched in a stroke is the one that would be removed if a combine
 			// succeeds.
@@ -279,13 +228,12 @@ public class cell_a : UnityEngine.MonoBehaviour
 	
 	public virtual void Update ()
 	{
-		bool isTrue = true;
-		if (cell_main.cell_recycle == isTrue) {
+		if (cell_main.cell_recycle == true) {
 			cell_main.cell_combine_stop = true;
 			StartCoroutine_Auto (mousebuttonUp_reset ());
 		}
 		// With exactly two cells touched, the first cell is confirmed for removal.
-		if (cell_main.cell_on_yellow == 2                    && cell_combine_start_destroy == isTrue && cell_dead == false &&
+		if (cell_main.cell_on_yellow == 2 && cell_combine_start_destroy == true && cell_dead == false &&
 		    startinfected == false)
 			cell_combine_destroy = true;
 		// More than two touched, or a pricey cell touched, cancels the combine flags on every
@@ -309,22 +257,21 @@ public class cell_a : UnityEngine.MonoBehaviour
 				infected_cell_color ();
 			}
 		}
-		if (startinfected == isTrue && cell_type == 0 && cell_on_purple == false && stopinfected == false) {
+		if (startinfected == true && cell_type == 0 && cell_on_purple == false && stopinfected == false) {
 			// A type-0 cell is cleared only when six touched neighbours enclose it and the cell
 			// itself was not touched. Touching the infected cell directly kills it.
 			if (combine_ver_a == 6)
-				if (((UnityEngine.BoxCollider2D)((UnityEngine.Component) this).gameObject.GetComponent (typeof(UnityEngine.BoxCollider2D))).size.x == 9.5f) {
+				if (GetComponent<UnityEngine.BoxCollider2D> ().size.x == 9.5f) {
 					// Clearing a type-0 cell lengthens the shared infection timer by its level.
 					// turnBlack shortens it again, never below 3.
 					cell_main.cell_infecting_time += cell_main.cell_a_lv;
 					cell_main.cell_recycle 	    = true;
 					cell_main.cell_exp     	    += 1 * cell_main.cell_a_lv;
 					recycle ();
-					UnityEngine.Object.Instantiate (blood.gameObject, ((UnityEngine.Component) this).transform.position,
-					                                ((UnityEngine.Component) this).transform.rotation);
+					UnityEngine.Object.Instantiate (blood.gameObject, transform.position, transform.rotation);
 					blood_sound.gameObject.audio.Play ();
 				}
-			if (((UnityEngine.BoxCollider2D)((UnityEngine.Component) this).gameObject.GetComponent (typeof(UnityEngine.BoxCollider2D))).size.x == 11)
+			if (GetComponent<UnityEngine.BoxCollider2D> ().size.x == 11)
 				turnBlack ();
 		}
 		if (startinfected == false && cell_combine_two == false && cell_dead == false && cell_type == 1 &&
@@ -339,18 +286,17 @@ public class cell_a : UnityEngine.MonoBehaviour
 				infected_cell_color ();
 			}
 		}
-		if (startinfected == isTrue && cell_type == 1 && cell_on_purple == false && stopinfected == false) {
+		if (startinfected == true && cell_type == 1 && cell_on_purple == false && stopinfected == false) {
 			// A type-1 cell clears after more than two 11.2 contacts, which come from combined
 			// cells pulsing around it.
-			if (combine_ver_b > 2 && ((UnityEngine.BoxCollider2D)((UnityEngine.Component) this).gameObject.GetComponent (typeof(UnityEngine.BoxCollider2D))).size.x == 9.5f) {
+			if (combine_ver_b > 2 && GetComponent<UnityEngine.BoxCollider2D> ().size.x == 9.5f) {
 				cell_main.cell_recycle 	 = true;
 				cell_main.cell_exp 		+= 1 * cell_main.cell_b_lv;
 				StartCoroutine_Auto     (recycle_cell_b ());
-				UnityEngine.Object.Instantiate (blood.gameObject, ((UnityEngine.Component) this).transform.position,
-					((UnityEngine.Component) this).transform.rotation);
+				UnityEngine.Object.Instantiate (blood.gameObject, transform.position, transform.rotation);
 				blood_sound.gameObject.audio.Play ();
 			}
-			if (((UnityEngine.BoxCollider2D)((UnityEngine.Component) this).gameObject.GetComponent (typeof(UnityEngine.BoxCollider2D))).size.x == 11)
+			if (GetComponent<UnityEngine.BoxCollider2D> ().size.x == 11)
 				StartCoroutine_Auto (cell_b_turnBlack ());
 		}
 		if (startinfected == false && cell_combine_two == false && cell_dead == false && cell_type == 5 &&
@@ -362,15 +308,15 @@ public class cell_a : UnityEngine.MonoBehaviour
 				// away from x = ±12, and at (±10, ±2), it needs more than 4, since fewer
 				// neighbours fit there.
 				cell_f_infected_need = 5;
-				if (((UnityEngine.Component) this).gameObject.transform.position.x != 12 && ((UnityEngine.Component) this).gameObject.transform.position.x != -12 && ((UnityEngine.Component) this).gameObject.transform.position.y == 3)
+				if (gameObject.transform.position.x != 12 && gameObject.transform.position.x != -12 && gameObject.transform.position.y == 3)
 					cell_f_infected_need = 4;
-				else if (((UnityEngine.Component) this).gameObject.transform.position.x != 12 && ((UnityEngine.Component) this).gameObject.transform.position.x != -12 && ((UnityEngine.Component) this).gameObject.transform.position.y == -3)
+				else if (gameObject.transform.position.x != 12 && gameObject.transform.position.x != -12 && gameObject.transform.position.y == -3)
 					cell_f_infected_need                    = 4;
-				else if (((UnityEngine.Component) this).gameObject.transform.position.y == 2 && ((UnityEngine.Component) this).gameObject.transform.position.x == 10 ||
-				         ((UnityEngine.Component) this).gameObject.transform.position.y == 2 && ((UnityEngine.Component) this).gameObject.transform.position.x == -10)
+				else if (gameObject.transform.position.y == 2 && gameObject.transform.position.x == 10 ||
+				         gameObject.transform.position.y == 2 && gameObject.transform.position.x == -10)
 					cell_f_infected_need = 4;
-				else if (((UnityEngine.Component) this).gameObject.transform.position.y == -2 && ((UnityEngine.Component) this).gameObject.transform.position.x == 10 ||
-				         ((UnityEngine.Component) this).gameObject.transform.position.y == -2 && ((UnityEngine.Component) this).gameObject.transform.position.x == -10)
+				else if (gameObject.transform.position.y == -2 && gameObject.transform.position.x == 10 ||
+				         gameObject.transform.position.y == -2 && gameObject.transform.position.x == -10)
 					cell_f_infected_need = 4;
 				startinfected        = true;
 				start_infected_sound.gameObject.audio.Play ();
@@ -380,7 +326,7 @@ public class cell_a : UnityEngine.MonoBehaviour
 				infected_cell_color ();
 			}
 		}
-		if (startinfected == isTrue && cell_type == 5 && cell_on_purple == false && stopinfected == false) {
+		if (startinfected == true && cell_type == 5 && cell_on_purple == false && stopinfected == false) {
 			if (combine_ver_f > cell_f_infected_need) {
 				cell_main.cell_f_is_start = false;
 				cell_f_is_hit        = false;
@@ -393,17 +339,14 @@ public class cell_a : UnityEngine.MonoBehaviour
 				if (cell_main.cell_redo < 1) cell_main.cell_redo = 1;
 				cell_main.cell_exp 	    += 2 * cell_main.cell_f_lv;
 				recycle ();
-				UnityEngine.Object.Instantiate (blood.gameObject, ((UnityEngine.Component) this).transform.position,
-					((UnityEngine.Component) this).transform.rotation);
+				UnityEngine.Object.Instantiate (blood.gameObject, transform.position, transform.rotation);
 				blood_sound.gameObject.audio.Play ();
 			}
 			// Once per reset cycle, the combined cells are asked to pulse their colliders so that
 			// the infected type-5 cell counts their 11.2 contacts.
 			if (cell_f_is_hit == false) {
 				cell_f_is_hit = true;
-				int i = 0;
-				UnityEngine.GameObject[] cells = cell_two;
-				for (int count = cells.Length; i < count; ++i) if (cells[i] != null) cells[i].gameObject.SendMessage ("cell_two_collider");
+				foreach (UnityEngine.GameObject cell in cell_two) if (cell != null) cell.gameObject.SendMessage ("cell_two_collider");
 			}
 		}
 		if (startinfected == false && cell_combine_two == false && cell_dead == false && cell_type == 3 &&
@@ -418,26 +361,25 @@ public class cell_a : UnityEngine.MonoBehaviour
 				infected_cell_color ();
 			}
 		}
-		if (startinfected == isTrue && cell_type == 3 && cell_on_purple == false && stopinfected == false) {
+		if (startinfected == true && cell_type == 3 && cell_on_purple == false && stopinfected == false) {
 			// A type-3 cell needs more than four touched neighbours plus at least one
 			// combined-cell contact.
 			if (combine_ver_a > 4 && combine_ver_b > 0)
-				if (((UnityEngine.BoxCollider2D)((UnityEngine.Component) this).gameObject.GetComponent (typeof(UnityEngine.BoxCollider2D))).size.x == 9.5f) {
+				if (GetComponent<UnityEngine.BoxCollider2D> ().size.x == 9.5f) {
 					cell_main.cell_recycle 	= true;
 					cell_main.cell_exp         += 2 * cell_main.cell_d_lv;
 					recycle_cell_d ();
-					UnityEngine.Object.Instantiate (blood.gameObject, ((UnityEngine.Component) this).transform.position,
-					                                ((UnityEngine.Component) this).transform.rotation);
+					UnityEngine.Object.Instantiate (blood.gameObject, transform.position, transform.rotation);
 					blood_sound.gameObject.audio.Play ();
 				}
-			if (((UnityEngine.BoxCollider2D)((UnityEngine.Component) this).gameObject.GetComponent (typeof(UnityEngine.BoxCollider2D))).size.x == 11) {
+			if (GetComponent<UnityEngine.BoxCollider2D> ().size.x == 11) {
 				// Touching an infected type-3 cell gives a 3L-out-of-9 chance that it dies for
 				// good. In that case only this component is destroyed, so the black cell stays on
 				// the board without behaviour and with tag "Untagged".
 				randomNum = UnityEngine.Random.Range (0, 9);
 				if (randomNum < 3 * cell_main.cell_d_lv) {
 					cell_main.infected--;
-					((UnityEngine.Component) this).gameObject.tag = "Untagged";
+					gameObject.tag = "Untagged";
 					cell_main.cell_dead_Num++;
 					save_load.gameObject.SendMessage ("saving");
 					cell_color.gameObject.renderer.material.color = UnityEngine.Color.black;
@@ -463,31 +405,29 @@ public class cell_a : UnityEngine.MonoBehaviour
 				StartCoroutine_Auto                 	(cell_e_turnBlack_delay ());
 			}
 		}
-		if (startinfected == isTrue && cell_type == 4 && cell_on_purple == false && stopinfected == false) {
+		if (startinfected == true && cell_type == 4 && cell_on_purple == false && stopinfected == false) {
 			// The first enclosure of a type-4 cell only removes its barrier and pays nothing. It
 			// must be enclosed a second time to clear.
-			if (combine_ver_a == 6 && cell_e_barrier_1 == isTrue)
-				if (((UnityEngine.BoxCollider2D)((UnityEngine.Component) this).gameObject.GetComponent (typeof(UnityEngine.BoxCollider2D))).size.x == 9.5f) {
+			if (combine_ver_a == 6 && cell_e_barrier_1 == true)
+				if (GetComponent<UnityEngine.BoxCollider2D> ().size.x == 9.5f) {
 					cell_main.cell_recycle 	    = true;
 					StartCoroutine_Auto           (cell_e_barrier_1_delay ());
-					UnityEngine.Object.Instantiate (blood.gameObject, ((UnityEngine.Component) this).transform.position,
-						((UnityEngine.Component) this).transform.rotation);
+					UnityEngine.Object.Instantiate (blood.gameObject, transform.position, transform.rotation);
 					blood_sound.gameObject.audio.Play ();
 					infected_cell_color ();
 				}
 			if (combine_ver_a == 6 && cell_e_barrier_1 == false)
-				if (((UnityEngine.BoxCollider2D)((UnityEngine.Component) this).gameObject.GetComponent (typeof(UnityEngine.BoxCollider2D))).size.x == 9.5f) {
+				if (GetComponent<UnityEngine.BoxCollider2D> ().size.x == 9.5f) {
 					// Clearing a type-4 cell lengthens the dead-cell timer by its level.
 					// cell_e_turnBlack shortens it again, never below 3.
 					cell_main.cell_dead_true_time += cell_main.cell_e_lv;
 					cell_main.cell_recycle 	    = true;
 					cell_main.cell_exp                += 2 * cell_main.cell_e_lv;
 					recycle ();
-					UnityEngine.Object.Instantiate (blood.gameObject, ((UnityEngine.Component) this).transform.position,
-					                                ((UnityEngine.Component) this).transform.rotation);
+					UnityEngine.Object.Instantiate (blood.gameObject, transform.position, transform.rotation);
 					blood_sound.gameObject.audio.Play ();
 				}
-			if (((UnityEngine.BoxCollider2D)((UnityEngine.Component) this).gameObject.GetComponent (typeof(UnityEngine.BoxCollider2D))).size.x == 11) cell_e_turnBlack ();
+			if (GetComponent<UnityEngine.BoxCollider2D> ().size.x == 11) cell_e_turnBlack ();
 		}
 		if (startinfected == false && cell_combine_two == false && cell_dead == false && cell_type == 2 &&
 		    cell_d_never_infected == false && cell_combine_destroy == false && cell_main.cell_on_purple_one == false && cell_main.infected < cell_main.total_infected) {
@@ -503,25 +443,24 @@ public class cell_a : UnityEngine.MonoBehaviour
 				infected_cell_color ();
 			}
 		}
-		if (startinfected == isTrue && cell_type == 2 && cell_on_purple == false && stopinfected == false) {
+		if (startinfected == true && cell_type == 2 && cell_on_purple == false && stopinfected == false) {
 			// A type-2 cell clears only after four of its secondary infections have been touched,
 			// and the cell itself was not touched.
 			if (cell_main.cell_on_purple_count >= 4)
-				if (((UnityEngine.BoxCollider2D)((UnityEngine.Component) this).gameObject.GetComponent (typeof(UnityEngine.BoxCollider2D))).size.x == 9.5f) {
+				if (GetComponent<UnityEngine.BoxCollider2D> ().size.x == 9.5f) {
 					cell_main.cell_on_purple_one   = false;
 					cell_main.cell_on_purple       = 0;
 					cell_main.cell_on_purple_count = 0;
 					cell_main.cell_recycle 	     = true;
 					cell_main.cell_exp                 += 2 * cell_main.cell_c_lv;
 					StartCoroutine_Auto (recycle_cell_c ());
-					UnityEngine.Object.Instantiate (blood.gameObject, ((UnityEngine.Component) this).transform.position,
-					                                ((UnityEngine.Component) this).transform.rotation);
+					UnityEngine.Object.Instantiate (blood.gameObject, transform.position, transform.rotation);
 					blood_sound.gameObject.audio.Play ();
 				}
-			if (((UnityEngine.BoxCollider2D)((UnityEngine.Component) this).gameObject.GetComponent (typeof(UnityEngine.BoxCollider2D))).size.x == 11) StartCoroutine_Auto (cell_c_turnBlack ());
+			if (GetComponent<UnityEngine.BoxCollider2D> ().size.x == 11) StartCoroutine_Auto (cell_c_turnBlack ());
 		}
 		if (startinfected == false && cell_combine_two == false && cell_dead == false &&
-		    cell_combine_destroy == false            && cell_main.cell_on_purple_start == isTrue) {
+		    cell_combine_destroy == false && cell_main.cell_on_purple_start == true) {
 			randomNum = UnityEngine.Random.Range (0, 500);
 			// Each clean cell has a 1-in-500 roll per frame to become a secondary infection, and
 			// at most five can exist. Spreading stops once four are reached.
@@ -534,22 +473,21 @@ public class cell_a : UnityEngine.MonoBehaviour
 				infected_cell_color_magenta ();
 			}
 		}
-		if (startinfected == isTrue && cell_on_purple == isTrue && stopinfected == false) {
+		if (startinfected == true && cell_on_purple == true && stopinfected == false) {
 			// When the type-2 source is gone, its secondary infections are rebuilt as clean cells.
 			if (cell_main.cell_on_purple_one == false) recycle_cell_on_purple ();
-			if (((UnityEngine.BoxCollider2D)((UnityEngine.Component) this).gameObject.GetComponent (typeof(UnityEngine.BoxCollider2D))).size.x == 11)
+			if (GetComponent<UnityEngine.BoxCollider2D> ().size.x == 11)
 				recycle_cell_on_purple_count ();
 		}
 		// A dead cell revives after more than 3 × cell_redo resets. For example, with cell_redo =
 		// 2 it needs 7 resets, and then cell_redo rises to 3 for the next one.
-		if (count_Num > 3 * cell_main.cell_redo && stopinfected == false && cell_dead == isTrue) {
+		if (count_Num > 3 * cell_main.cell_redo && stopinfected == false && cell_dead == true) {
 			// count_Num is copied into the clone, so it is reset here.
 			count_Num = 0;
 			cell_dead = false;
 			stopinfected = true;
 			cell_main.cell_redo++;
-			UnityEngine.Object.Instantiate (this.gameObject, ((UnityEngine.Component) this).transform.position,
-				((UnityEngine.Component) this).transform.rotation);
+			UnityEngine.Object.Instantiate (this.gameObject, transform.position, transform.rotation);
 			recycle_sound.gameObject.audio.Play ();
 			UnityEngine.Object.Destroy   (this.gameObject);
 		}
@@ -557,13 +495,12 @@ public class cell_a : UnityEngine.MonoBehaviour
 	
 	public virtual void  OnTriggerEnter2D (UnityEngine.Collider2D coll)
 	{
-		bool isTrue = true;
 		// Neighbours signal each other through the height of their BoxCollider2D: 11 marks a
 		// touched cell, 11.1 is checked here, 11.2 an infected type-5 cell calling its ring, 11.3
 		// a type-1 cell dying, 11.4 a type-2 cell dying, 101 a cell widened by that death, 11.5 a
 		// recycled type-1 cell and 100 a recycled type-2 cell. Any new collider height must not
 		// reuse one of these values.
-		if (((UnityEngine.BoxCollider2D)coll.gameObject.GetComponent (typeof(UnityEngine.BoxCollider2D))).size.y == 11) {
+		if (coll.gameObject.GetComponent<UnityEngine.BoxCollider2D> ().size.y == 11) {
 			// A combined cell does not count as a surrounding neighbour, so a pair cannot help
 			// enclose an infected cell.
 			if (cell_combine_two == false) combine_ver_a ++;
@@ -576,44 +513,37 @@ public class cell_a : UnityEngine.MonoBehaviour
 			cell_x_pos = coll.gameObject.transform.position.x;
 			cell_y_pos = coll.gameObject.transform.position.y;
 		}
-		if (((UnityEngine.BoxCollider2D)coll.gameObject.GetComponent (typeof(UnityEngine.BoxCollider2D))).size.y == 11.1f) {
+		if (coll.gameObject.GetComponent<UnityEngine.BoxCollider2D> ().size.y == 11.1f) {
 			combine_ver_a ++;
 			// For an infected type-5 cell, the first three 11.1 contacts are stored as a corner
 			// count of 1, 2 or 3 (capped at 3). mousebuttonUp_reset carries that count into
 			// combine_ver_f after each reset.
-			if (startinfected == isTrue && cell_type == 5 && combine_ver_a == 1) cell_f_is_corner = 1;
-			if (startinfected == isTrue && cell_type == 5 && combine_ver_a == 2) cell_f_is_corner = 2;
-			if (startinfected == isTrue && cell_type == 5 && combine_ver_a >= 3) cell_f_is_corner = 3;
+			if (startinfected == true && cell_type == 5 && combine_ver_a == 1) cell_f_is_corner = 1;
+			if (startinfected == true && cell_type == 5 && combine_ver_a == 2) cell_f_is_corner = 2;
+			if (startinfected == true && cell_type == 5 && combine_ver_a >= 3) cell_f_is_corner = 3;
 		}
-		if (((UnityEngine.BoxCollider2D)coll.gameObject.GetComponent (typeof(UnityEngine.BoxCollider2D))).size.y == 11.2f) {
+		if (coll.gameObject.GetComponent<UnityEngine.BoxCollider2D> ().size.y == 11.2f) {
 			// Each 11.2 contact counts once for the type-5 threshold and once for the type-1
 			// threshold.
 			combine_ver_f                               += 1;
 			combine_ver_b                               += 1;
 		}
-		if (((UnityEngine.BoxCollider2D)coll.gameObject.GetComponent (typeof(UnityEngine.BoxCollider2D))).size.y == 11.3f)
+		if (coll.gameObject.GetComponent<UnityEngine.BoxCollider2D> ().size.y == 11.3f)
 			if (startinfected == false && cell_dead == false && cell_combine_two == false) {
 				// With Range(0, 9) and level L, the chance is 3L out of 9: level 1 gives 3/9,
 				// level 2 gives 6/9, and level 3 always succeeds.
 				randomNum = UnityEngine.Random.Range (0, 9);
 				if (randomNum < 3 * cell_main.cell_b_lv) infected_turnBlack ();
 			}
-		if (((UnityEngine.BoxCollider2D)coll.gameObject.GetComponent (typeof(UnityEngine.BoxCollider2D))).size.y == 11.4f) {
+		if (coll.gameObject.GetComponent<UnityEngine.BoxCollider2D> ().size.y == 11.4f) {
 			if (startinfected == false && cell_dead == false && cell_combine_two == false) {
 				// A cell next to a dying type-2 cell grows to 101 so that it overlaps far-off
 				// cells; the 101 branch below then gives each of those a small chance of
 				// infection.
-				int wideX              = 101;
-				UnityEngine.Vector2 wideSizeX = ((UnityEngine.BoxCollider2D)((UnityEngine.Component) this).gameObject.GetComponent (typeof(UnityEngine.BoxCollider2D))).size;
-				wideSizeX.x = wideX;
-				((UnityEngine.BoxCollider2D)((UnityEngine.Component) this).gameObject.GetComponent (typeof(UnityEngine.BoxCollider2D))).size = wideSizeX;
-				int wideY = 101;
-				UnityEngine.Vector2 wideSizeY = ((UnityEngine.BoxCollider2D)((UnityEngine.Component) this).gameObject.GetComponent (typeof(UnityEngine.BoxCollider2D))).size;
-				wideSizeY.y = wideY;
-				((UnityEngine.BoxCollider2D)((UnityEngine.Component) this).gameObject.GetComponent (typeof(UnityEngine.BoxCollider2D))).size = wideSizeY;
+				GetComponent<UnityEngine.BoxCollider2D> ().size = new UnityEngine.Vector2 (101, 101);
 			}
 		}
-		if (((UnityEngine.BoxCollider2D)coll.gameObject.GetComponent (typeof(UnityEngine.BoxCollider2D))).size.y == 101 && startinfected == false &&
+		if (coll.gameObject.GetComponent<UnityEngine.BoxCollider2D> ().size.y == 101 && startinfected == false &&
 		    cell_dead    == false                    && cell_combine_two == false) {
 			// The chance is 3 × level out of 600, so level 1 gives 3/600, and level 3 gives 9/600.
 			randomNum = UnityEngine.Random.Range (0, 600);
@@ -621,8 +551,8 @@ public class cell_a : UnityEngine.MonoBehaviour
 		}
 		// A dead cell touched by a recycled type-1 cell may revive, with the same 3L-out-of-9 odds
 		// as infection.
-		if (((UnityEngine.BoxCollider2D)coll.gameObject.GetComponent (typeof(UnityEngine.BoxCollider2D))).size.y == 11.5f &&
-		    cell_dead == isTrue) {
+		if (coll.gameObject.GetComponent<UnityEngine.BoxCollider2D> ().size.y == 11.5f &&
+		    cell_dead == true) {
 			randomNum = UnityEngine.Random.Range (0, 9);
 			if (randomNum < 3 * cell_main.cell_b_lv) {
 				cell_dead = false;
@@ -630,21 +560,19 @@ public class cell_a : UnityEngine.MonoBehaviour
 				count_Num = 0;
 				// Setting stopinfected before cloning carries it into the copy, so the revived
 				// cell does not at once re-enter the infected branches.
-				UnityEngine.Object.Instantiate (this.gameObject, ((UnityEngine.Component) this).transform.position,
-					((UnityEngine.Component) this).transform.rotation);
+				UnityEngine.Object.Instantiate (this.gameObject, transform.position, transform.rotation);
 				recycle_sound.gameObject.audio.Play ();
 				UnityEngine.Object.Destroy   (this.gameObject);
 			}
 		}
-		if (((UnityEngine.BoxCollider2D)coll.gameObject.GetComponent (typeof(UnityEngine.BoxCollider2D))).size.y == 100 &&
-		    cell_dead == isTrue) {
+		if (coll.gameObject.GetComponent<UnityEngine.BoxCollider2D> ().size.y == 100 &&
+		    cell_dead == true) {
 			randomNum = UnityEngine.Random.Range (0, 9);
 			if (randomNum < 3 * cell_main.cell_c_lv) {
 				cell_dead = false;
 				stopinfected   = true;
 				count_Num = 0;
-				UnityEngine.Object.Instantiate (this.gameObject, ((UnityEngine.Component) this).transform.position,
-					((UnityEngine.Component) this).transform.rotation);
+				UnityEngine.Object.Instantiate (this.gameObject, transform.position, transform.rotation);
 				recycle_sound.gameObject.audio.Play ();
 				UnityEngine.Object.Destroy (this.gameObject);
 			}
@@ -657,8 +585,7 @@ public class cell_a : UnityEngine.MonoBehaviour
 		// destruction.
 		if (cell_combine_success == false || cell_combine_destroy == false) {
 			cell_dead = true;
-			UnityEngine.Object.Instantiate (this.gameObject, ((UnityEngine.Component) this).transform.position,
-				((UnityEngine.Component) this).transform.rotation);
+			UnityEngine.Object.Instantiate (this.gameObject, transform.position, transform.rotation);
 			UnityEngine.Object.Destroy   (this.gameObject);
 		}
 	}
@@ -675,8 +602,7 @@ public class cell_a : UnityEngine.MonoBehaviour
 		// floor of 3 seconds.
 		if (cell_main.cell_infecting_time > 3) cell_main.cell_infecting_time -= cell_main.cell_a_lv;
 		if (cell_main.cell_infecting_time < 3) cell_main.cell_infecting_time = 3;
-		UnityEngine.Object.Instantiate (this.gameObject, ((UnityEngine.Component) this).transform.position,
-			((UnityEngine.Component) this).transform.rotation);
+		UnityEngine.Object.Instantiate (this.gameObject, transform.position, transform.rotation);
 		UnityEngine.Object.Destroy   (this.gameObject);
 	}
 	
@@ -687,8 +613,7 @@ public class cell_a : UnityEngine.MonoBehaviour
 		cell_main.infected--;
 		if (cell_main.cell_infecting_time > 3) cell_main.cell_infecting_time -= cell_main.cell_a_lv;
 		if (cell_main.cell_infecting_time < 3) cell_main.cell_infecting_time = 3;
-		UnityEngine.Object.Instantiate (this.gameObject, ((UnityEngine.Component) this).transform.position,
-			((UnityEngine.Component) this).transform.rotation);
+		UnityEngine.Object.Instantiate (this.gameObject, transform.position, transform.rotation);
 		UnityEngine.Object.Destroy   (this.gameObject);
 	}
 	
@@ -697,31 +622,23 @@ public class cell_a : UnityEngine.MonoBehaviour
 		yield return new UnityEngine.WaitForSeconds (cell_main.cell_infecting_time);
 		// Raising the height to 11.3 for 0.1 s lets neighbours roll their infection chance in
 		// OnTriggerEnter2D before this cell is replaced by a dead clone.
-		float markY            = 11.3f;
-		UnityEngine.Vector2 markSize = ((UnityEngine.BoxCollider2D)((UnityEngine.Component) this).gameObject.GetComponent (typeof(UnityEngine.BoxCollider2D))).size;
-		markSize.y = markY;
-		((UnityEngine.BoxCollider2D)((UnityEngine.Component) this).gameObject.GetComponent (typeof(UnityEngine.BoxCollider2D))).size = markSize;
+		GetComponent<UnityEngine.BoxCollider2D> ().size = new UnityEngine.Vector2 (GetComponent<UnityEngine.BoxCollider2D> ().size.x, 11.3f);
 		stopinfected = true;
 		cell_dead    = true;
 		cell_main.infected--;
 		yield return new UnityEngine.WaitForSeconds (0.1f);
-		UnityEngine.Object.Instantiate (this.gameObject, ((UnityEngine.Component) this).transform.position,
-			((UnityEngine.Component) this).transform.rotation);
+		UnityEngine.Object.Instantiate (this.gameObject, transform.position, transform.rotation);
 		UnityEngine.Object.Destroy   (this.gameObject);
 	}
 	
 	public virtual IEnumerator cell_b_turnBlack ()
 	{
-		float markY            = 11.3f;
-		UnityEngine.Vector2 markSize = ((UnityEngine.BoxCollider2D)((UnityEngine.Component) this).gameObject.GetComponent (typeof(UnityEngine.BoxCollider2D))).size;
-		markSize.y = markY;
-		((UnityEngine.BoxCollider2D)((UnityEngine.Component) this).gameObject.GetComponent (typeof(UnityEngine.BoxCollider2D))).size = markSize;
+		GetComponent<UnityEngine.BoxCollider2D> ().size = new UnityEngine.Vector2 (GetComponent<UnityEngine.BoxCollider2D> ().size.x, 11.3f);
 		stopinfected = true;
 		cell_dead    = true;
 		cell_main.infected--;
 		yield return new UnityEngine.WaitForSeconds (0.1f);
-		UnityEngine.Object.Instantiate (this.gameObject, ((UnityEngine.Component) this).transform.position,
-			((UnityEngine.Component) this).transform.rotation);
+		UnityEngine.Object.Instantiate (this.gameObject, transform.position, transform.rotation);
 		UnityEngine.Object.Destroy   (this.gameObject);
 	}
 	
@@ -733,16 +650,12 @@ public class cell_a : UnityEngine.MonoBehaviour
 		cell_main.cell_on_purple_count = 0;
 		// 11.4 widens neighbours to 101, and those in turn spread a small infection chance across
 		// the board.
-		float markY            = 11.4f;
-		UnityEngine.Vector2 markSize = ((UnityEngine.BoxCollider2D)((UnityEngine.Component) this).gameObject.GetComponent (typeof(UnityEngine.BoxCollider2D))).size;
-		markSize.y = markY;
-		((UnityEngine.BoxCollider2D)((UnityEngine.Component) this).gameObject.GetComponent (typeof(UnityEngine.BoxCollider2D))).size = markSize;
+		GetComponent<UnityEngine.BoxCollider2D> ().size = new UnityEngine.Vector2 (GetComponent<UnityEngine.BoxCollider2D> ().size.x, 11.4f);
 		stopinfected = true;
 		cell_dead    = true;
 		cell_main.infected--;
 		yield return new UnityEngine.WaitForSeconds (0.1f);
-		UnityEngine.Object.Instantiate (this.gameObject, ((UnityEngine.Component) this).transform.position,
-			((UnityEngine.Component) this).transform.rotation);
+		UnityEngine.Object.Instantiate (this.gameObject, transform.position, transform.rotation);
 		UnityEngine.Object.Destroy   (this.gameObject);
 	}
 	
@@ -751,16 +664,12 @@ public class cell_a : UnityEngine.MonoBehaviour
 		cell_main.cell_on_purple_one   = false;
 		cell_main.cell_on_purple       = 0;
 		cell_main.cell_on_purple_count = 0;
-		float markY            = 11.4f;
-		UnityEngine.Vector2 markSize = ((UnityEngine.BoxCollider2D)((UnityEngine.Component) this).gameObject.GetComponent (typeof(UnityEngine.BoxCollider2D))).size;
-		markSize.y = markY;
-		((UnityEngine.BoxCollider2D)((UnityEngine.Component) this).gameObject.GetComponent (typeof(UnityEngine.BoxCollider2D))).size = markSize;
+		GetComponent<UnityEngine.BoxCollider2D> ().size = new UnityEngine.Vector2 (GetComponent<UnityEngine.BoxCollider2D> ().size.x, 11.4f);
 		stopinfected = true;
 		cell_dead    = true;
 		cell_main.infected--;
 		yield return new UnityEngine.WaitForSeconds (0.1f);
-		UnityEngine.Object.Instantiate (this.gameObject, ((UnityEngine.Component) this).transform.position,
-			((UnityEngine.Component) this).transform.rotation);
+		UnityEngine.Object.Instantiate (this.gameObject, transform.position, transform.rotation);
 		UnityEngine.Object.Destroy   (this.gameObject);
 	}
 	
@@ -770,7 +679,7 @@ public class cell_a : UnityEngine.MonoBehaviour
 		randomNum = UnityEngine.Random.Range (0, 9);
 		if (randomNum < 3 * cell_main.cell_d_lv) {
 			cell_main.infected--;
-			((UnityEngine.Component) this).gameObject.tag = "Untagged";
+			gameObject.tag = "Untagged";
 			cell_main.cell_dead_Num++;
 			save_load.gameObject.SendMessage ("saving");
 			cell_color.gameObject.renderer.material.color = UnityEngine.Color.black;
@@ -789,8 +698,7 @@ public class cell_a : UnityEngine.MonoBehaviour
 		stopinfected = true;
 		cell_dead = true;
 		cell_main.infected--;
-		UnityEngine.Object.Instantiate (this.gameObject, ((UnityEngine.Component) this).transform.position,
-			((UnityEngine.Component) this).transform.rotation);
+		UnityEngine.Object.Instantiate (this.gameObject, transform.position, transform.rotation);
 		UnityEngine.Object.Destroy   (this.gameObject);
 	}
 	
@@ -802,8 +710,7 @@ public class cell_a : UnityEngine.MonoBehaviour
 		cell_main.infected--;
 		if (cell_main.cell_dead_true_time > 3) cell_main.cell_dead_true_time -= cell_main.cell_e_lv;
 		if (cell_main.cell_dead_true_time < 3) cell_main.cell_dead_true_time = 3;
-		UnityEngine.Object.Instantiate (this.gameObject, ((UnityEngine.Component) this).transform.position,
-			((UnityEngine.Component) this).transform.rotation);
+		UnityEngine.Object.Instantiate (this.gameObject, transform.position, transform.rotation);
 		UnityEngine.Object.Destroy   (this.gameObject);
 	}
 	
@@ -814,8 +721,7 @@ public class cell_a : UnityEngine.MonoBehaviour
 		cell_main.infected--;
 		if (cell_main.cell_dead_true_time > 3) cell_main.cell_dead_true_time -= cell_main.cell_e_lv;
 		if (cell_main.cell_dead_true_time < 3) cell_main.cell_dead_true_time = 3;
-		UnityEngine.Object.Instantiate (this.gameObject, ((UnityEngine.Component) this).transform.position,
-			((UnityEngine.Component) this).transform.rotation);
+		UnityEngine.Object.Instantiate (this.gameObject, transform.position, transform.rotation);
 		UnityEngine.Object.Destroy   (this.gameObject);
 	}
 	
@@ -840,8 +746,7 @@ public class cell_a : UnityEngine.MonoBehaviour
 		cell_main.infected--;
 		// A type-5 death adds its level to cell_redo, so dead cells wait longer before reviving.
 		cell_main.cell_redo += cell_main.cell_f_lv;
-		UnityEngine.Object.Instantiate (this.gameObject, ((UnityEngine.Component) this).transform.position,
-		                                ((UnityEngine.Component) this).transform.rotation);
+		UnityEngine.Object.Instantiate (this.gameObject, transform.position, transform.rotation);
 		UnityEngine.Object.Destroy   (this.gameObject);
 	}
 	
@@ -854,8 +759,7 @@ public class cell_a : UnityEngine.MonoBehaviour
 		cell_dead                 = true;
 		cell_main.infected--;
 		cell_main.cell_redo += cell_main.cell_f_lv;
-		UnityEngine.Object.Instantiate (this.gameObject, ((UnityEngine.Component) this).transform.position,
-		                                ((UnityEngine.Component) this).transform.rotation);
+		UnityEngine.Object.Instantiate (this.gameObject, transform.position, transform.rotation);
 		UnityEngine.Object.Destroy   (this.gameObject);
 	}
 	
@@ -866,8 +770,7 @@ public class cell_a : UnityEngine.MonoBehaviour
 		// cell is combined.
 		stopinfected                 = true;
 		cell_main.infected--;
-		UnityEngine.Object.Instantiate (this.gameObject, ((UnityEngine.Component) this).transform.position,
-			((UnityEngine.Component) this).transform.rotation);
+		UnityEngine.Object.Instantiate (this.gameObject, transform.position, transform.rotation);
 		UnityEngine.Object.Destroy   (this.gameObject);
 	}
 	
@@ -875,38 +778,22 @@ public class cell_a : UnityEngine.MonoBehaviour
 	{
 		// A recycled type-1 cell holds an 11.5 collider for 0.03 s so that nearby dead cells can
 		// roll to revive.
-		float markX            = 11.5f;
-		UnityEngine.Vector2 markSizeX = ((UnityEngine.BoxCollider2D)((UnityEngine.Component) this).gameObject.GetComponent (typeof(UnityEngine.BoxCollider2D))).size;
-		markSizeX.x = markX;
-		((UnityEngine.BoxCollider2D)((UnityEngine.Component) this).gameObject.GetComponent (typeof(UnityEngine.BoxCollider2D))).size = markSizeX;
-		float markY            = 11.5f;
-		UnityEngine.Vector2 markSizeY = ((UnityEngine.BoxCollider2D)((UnityEngine.Component) this).gameObject.GetComponent (typeof(UnityEngine.BoxCollider2D))).size;
-		markSizeY.y = markY;
-		((UnityEngine.BoxCollider2D)((UnityEngine.Component) this).gameObject.GetComponent (typeof(UnityEngine.BoxCollider2D))).size = markSizeY;
+		GetComponent<UnityEngine.BoxCollider2D> ().size = new UnityEngine.Vector2 (11.5f, 11.5f);
 		stopinfected = true;
 		cell_main.infected--;
 		yield return new UnityEngine.WaitForSeconds (0.03f);
-		UnityEngine.Object.Instantiate (this.gameObject, ((UnityEngine.Component) this).transform.position,
-			((UnityEngine.Component) this).transform.rotation);
+		UnityEngine.Object.Instantiate (this.gameObject, transform.position, transform.rotation);
 		UnityEngine.Object.Destroy   (this.gameObject);
 	}
 	
 	public virtual IEnumerator recycle_cell_c ()
 	{
 		// A 100 collider gives dead cells across the board a 3L-out-of-9 chance to revive.
-		int markX              = 100;
-		UnityEngine.Vector2 markSizeX = ((UnityEngine.BoxCollider2D)((UnityEngine.Component) this).gameObject.GetComponent (typeof(UnityEngine.BoxCollider2D))).size;
-		markSizeX.x = markX;
-		((UnityEngine.BoxCollider2D)((UnityEngine.Component) this).gameObject.GetComponent (typeof(UnityEngine.BoxCollider2D))).size = markSizeX;
-		int markY              = 100;
-		UnityEngine.Vector2 markSizeY = ((UnityEngine.BoxCollider2D)((UnityEngine.Component) this).gameObject.GetComponent (typeof(UnityEngine.BoxCollider2D))).size;
-		markSizeY.y = markY;
-		((UnityEngine.BoxCollider2D)((UnityEngine.Component) this).gameObject.GetComponent (typeof(UnityEngine.BoxCollider2D))).size = markSizeY;
+		GetComponent<UnityEngine.BoxCollider2D> ().size = new UnityEngine.Vector2 (100, 100);
 		stopinfected = true;
 		cell_main.infected--;
 		yield return new UnityEngine.WaitForSeconds (0.03f);
-		UnityEngine.Object.Instantiate (this.gameObject, ((UnityEngine.Component) this).transform.position,
-			((UnityEngine.Component) this).transform.rotation);
+		UnityEngine.Object.Instantiate (this.gameObject, transform.position, transform.rotation);
 		UnityEngine.Object.Destroy   (this.gameObject);
 	}
 	
@@ -918,8 +805,7 @@ public class cell_a : UnityEngine.MonoBehaviour
 		if (randomNum < 3 * cell_main.cell_d_lv) cell_d_never_infected = true;
 		stopinfected                   = true;
 		cell_main.infected--;
-		UnityEngine.Object.Instantiate (this.gameObject, ((UnityEngine.Component) this).transform.position,
-			((UnityEngine.Component) this).transform.rotation);
+		UnityEngine.Object.Instantiate (this.gameObject, transform.position, transform.rotation);
 		UnityEngine.Object.Destroy   (this.gameObject);
 	}
 	
@@ -929,16 +815,14 @@ public class cell_a : UnityEngine.MonoBehaviour
 		// Touched secondary infections count toward the four that the type-2 source needs in order
 		// to clear.
 		cell_main.cell_on_purple_count++;
-		UnityEngine.Object.Instantiate (this.gameObject, ((UnityEngine.Component) this).transform.position,
-			((UnityEngine.Component) this).transform.rotation);
+		UnityEngine.Object.Instantiate (this.gameObject, transform.position, transform.rotation);
 		UnityEngine.Object.Destroy   (this.gameObject);
 	}
 	
 	public virtual void  recycle_cell_on_purple ()
 	{
 		stopinfected                    = true;
-		UnityEngine.Object.Instantiate (this.gameObject, ((UnityEngine.Component) this).transform.position,
-			((UnityEngine.Component) this).transform.rotation);
+		UnityEngine.Object.Instantiate (this.gameObject, transform.position, transform.rotation);
 		UnityEngine.Object.Destroy   (this.gameObject);
 	}
 	
@@ -961,7 +845,7 @@ public class cell_a : UnityEngine.MonoBehaviour
 	public virtual IEnumerator cell_dead_true ()
 	{
 		yield return new UnityEngine.WaitForSeconds  (cell_main.cell_dead_true_time);
-		((UnityEngine.Component) this).gameObject.tag = "Untagged";
+		gameObject.tag = "Untagged";
 		cell_main.cell_dead_Num++;
 		save_load.gameObject.SendMessage ("saving");
 		cell_color.gameObject.renderer.material.color = UnityEngine.Color.black;
@@ -973,7 +857,7 @@ public class cell_a : UnityEngine.MonoBehaviour
 	
 	public virtual void  start_cell_dead_true ()
 	{
-		((UnityEngine.Component) this).gameObject.tag = "Untagged";
+		gameObject.tag = "Untagged";
 		cell_color.gameObject.renderer.material.color = UnityEngine.Color.black;
 		cell_color_infected.gameObject.renderer.material.color = UnityEngine.Color.black;
 		cell_color.gameObject.animation.Stop                  ();
@@ -982,41 +866,40 @@ public class cell_a : UnityEngine.MonoBehaviour
 	
 	public virtual IEnumerator mousebuttonUp_reset ()
 	{
-		bool isTrue = true;
 		// Only dead cells have a height of 10, so count_Num counts the resets a dead cell has
 		// lived through.
-		if (((UnityEngine.BoxCollider2D)((UnityEngine.Component) this.transform).gameObject.GetComponent (typeof(UnityEngine.BoxCollider2D))).size.y == 10) count_Num++;
+		if (GetComponent<UnityEngine.BoxCollider2D> ().size.y == 10) count_Num++;
 		// The second-touched cell turns into the combined cell, placed at the midpoint. Pairs in
 		// the same column are stretched vertically. Diagonal pairs are narrowed and rotated by 65
 		// or 125 degrees, depending on which way the partner lies.
-		if (cell_combine_two == false && cell_combine_success == isTrue && startinfected == false &&
+		if (cell_combine_two == false && cell_combine_success == true && startinfected == false &&
 		    cell_main.cell_combine_stop == false) {
 			cell_combine_two             = true;
-			((UnityEngine.Component) this).gameObject.tag = "cell_two";
-			UnityEngine.GameObject combine_cell = (UnityEngine.GameObject)UnityEngine.Object.Instantiate (this.gameObject, ((UnityEngine.Component) this).transform.position, ((UnityEngine.Component) this).transform.rotation);
-			if (((UnityEngine.Component) this).transform.position.x == cell_x_pos) {
+			gameObject.tag = "cell_two";
+			UnityEngine.GameObject combine_cell = (UnityEngine.GameObject)UnityEngine.Object.Instantiate (this.gameObject, transform.position, transform.rotation);
+			if (transform.position.x == cell_x_pos) {
 				combine_cell.gameObject.transform.localScale = new UnityEngine.Vector3 (0.2f, 0.4f, 0.4f);
-				float midY                 = (((UnityEngine.Component) this).transform.position.y + cell_y_pos) / 2;
+				float midY = (transform.position.y + cell_y_pos) / 2;
 				UnityEngine.Vector3 combinePos = combine_cell.gameObject.transform.position;
 				combinePos.y = midY;
 				combine_cell.gameObject.transform.position = combinePos;
 			} else {
 				combine_cell.gameObject.transform.localScale = new UnityEngine.Vector3 (0.15f, 0.4f, 0.4f);
-				float midX                 = (((UnityEngine.Component) this).transform.position.x + cell_x_pos) / 2;
+				float midX = (transform.position.x + cell_x_pos) / 2;
 				UnityEngine.Vector3 combinePosX = combine_cell.gameObject.transform.position;
 				combinePosX.x = midX;
 				combine_cell.gameObject.transform.position = combinePosX;
-				float midY                 = (((UnityEngine.Component) this).transform.position.y + cell_y_pos) / 2;
+				float midY = (transform.position.y + cell_y_pos) / 2;
 				UnityEngine.Vector3 combinePosY = combine_cell.gameObject.transform.position;
 				combinePosY.y = midY;
 				combine_cell.gameObject.transform.position = combinePosY;
-				if (((UnityEngine.Component) this).transform.position.x < cell_x_pos && ((UnityEngine.Component) this).transform.position.y < cell_y_pos)
+				if (transform.position.x < cell_x_pos && transform.position.y < cell_y_pos)
 					combine_cell.gameObject.transform.Rotate (0.0f, 0.0f, 125);
-				else if (((UnityEngine.Component) this).transform.position.x < cell_x_pos && ((UnityEngine.Component) this).transform.position.y > cell_y_pos)
+				else if (transform.position.x < cell_x_pos && transform.position.y > cell_y_pos)
 					combine_cell.gameObject.transform.Rotate (0.0f, 0.0f, 65);
-				else if (((UnityEngine.Component) this).transform.position.x > cell_x_pos && ((UnityEngine.Component) this).transform.position.y < cell_y_pos)
+				else if (transform.position.x > cell_x_pos && transform.position.y < cell_y_pos)
 					combine_cell.gameObject.transform.Rotate (0.0f, 0.0f, 65);
-				else if (((UnityEngine.Component) this).transform.position.x > cell_x_pos && ((UnityEngine.Component) this).transform.position.y > cell_y_pos)
+				else if (transform.position.x > cell_x_pos && transform.position.y > cell_y_pos)
 					combine_cell.gameObject.transform.Rotate (0.0f, 0.0f, 125);
 			}
 			// The shared success flag tells the first-touched cell, after the 0.03 s wait, to
@@ -1029,35 +912,21 @@ public class cell_a : UnityEngine.MonoBehaviour
 		combine_ver_b = 0;
 		// Corner contacts of an infected type-5 cell carry over between resets, so edge positions
 		// start partly enclosed.
-		if (startinfected == isTrue && cell_type == 5 && cell_f_is_corner > 0) combine_ver_f = cell_f_is_corner;
+		if (startinfected == true && cell_type == 5 && cell_f_is_corner > 0) combine_ver_f = cell_f_is_corner;
 		yield return new UnityEngine.WaitForSeconds                                      (0.03f);
 		cell_f_is_hit = false;
-		if (cell_combine_two == false               && cell_combine_success == false     && cell_combine_destroy == isTrue &&
-		    startinfected    == false               && cell_dead            == false     && cell_main.cell_combine_success == isTrue) {
+		if (cell_combine_two == false && cell_combine_success == false && cell_combine_destroy == true &&
+		    startinfected == false && cell_dead == false && cell_main.cell_combine_success == true) {
 			cell_main.cell_combine_success = false;
 			UnityEngine.Object.Destroy                                (this.gameObject);
 		}
 		// Touched clean cells return to the idle 9.5 size. Infected cells keep 11, so a direct
 		// touch is still seen in the next Update, unless they are type 5.
 		if (startinfected == false) {
-			float resetX             = 9.5f;
-			UnityEngine.Vector2 resetSizeX = ((UnityEngine.BoxCollider2D)((UnityEngine.Component) this).gameObject.GetComponent (typeof(UnityEngine.BoxCollider2D))).size;
-			resetSizeX.x = resetX;
-			((UnityEngine.BoxCollider2D)((UnityEngine.Component) this).gameObject.GetComponent (typeof(UnityEngine.BoxCollider2D))).size = resetSizeX;
-			float resetY              = 9.5f;
-			UnityEngine.Vector2 resetSizeY = ((UnityEngine.BoxCollider2D)((UnityEngine.Component) this).gameObject.GetComponent (typeof(UnityEngine.BoxCollider2D))).size;
-			resetSizeY.y = resetY;
-			((UnityEngine.BoxCollider2D)((UnityEngine.Component) this).gameObject.GetComponent (typeof(UnityEngine.BoxCollider2D))).size = resetSizeY;
+			GetComponent<UnityEngine.BoxCollider2D> ().size = new UnityEngine.Vector2 (9.5f, 9.5f);
 		}
-		if (startinfected == isTrue              && cell_type      == 5) {
-			float resetX             = 9.5f;
-			UnityEngine.Vector2 resetSizeX = ((UnityEngine.BoxCollider2D)((UnityEngine.Component) this).gameObject.GetComponent (typeof(UnityEngine.BoxCollider2D))).size;
-			resetSizeX.x = resetX;
-			((UnityEngine.BoxCollider2D)((UnityEngine.Component) this).gameObject.GetComponent (typeof(UnityEngine.BoxCollider2D))).size = resetSizeX;
-			float resetY              = 9.5f;
-			UnityEngine.Vector2 resetSizeY = ((UnityEngine.BoxCollider2D)((UnityEngine.Component) this).gameObject.GetComponent (typeof(UnityEngine.BoxCollider2D))).size;
-			resetSizeY.y = resetY;
-			((UnityEngine.BoxCollider2D)((UnityEngine.Component) this).gameObject.GetComponent (typeof(UnityEngine.BoxCollider2D))).size = resetSizeY;
+		if (startinfected == true && cell_type == 5) {
+			GetComponent<UnityEngine.BoxCollider2D> ().size = new UnityEngine.Vector2 (9.5f, 9.5f);
 		}
 		cell_combine                 = 0;
 		cell_combine_success        = false;
@@ -1067,11 +936,11 @@ public class cell_a : UnityEngine.MonoBehaviour
 			cell_color.gameObject.renderer.material.color = UnityEngine.Color.white;
 			cell_color_infected.gameObject.renderer.material.color = UnityEngine.Color.white;
 		}
-		if (cell_dead == isTrue) {
+		if (cell_dead == true) {
 			cell_color.gameObject.renderer.material.color = UnityEngine.Color.magenta;
 			cell_color_infected.gameObject.renderer.material.color = UnityEngine.Color.magenta;
 		}
-		if (cell_d_never_infected == isTrue &&
+		if (cell_d_never_infected == true &&
 		    startinfected         == false) {
 			cell_color.gameObject.renderer.material.color = UnityEngine.Color.green;
 			cell_color_infected.gameObject.renderer.material.color = UnityEngine.Color.green;
