@@ -54,7 +54,7 @@ public class training_cell_infected : MonoBehaviour {
 	public float cell_x_pos_center;
 	public float cell_y_pos_center;
 
-	public RuntimePlatform platform;
+	public RuntimePlatform platform = Application.platform;
 
 	public GameObject touch_sound;
 	public GameObject start_infected_sound;
@@ -63,11 +63,6 @@ public class training_cell_infected : MonoBehaviour {
 	public GameObject blood_sound;
 	public GameObject cell_dead_sound;
 	public GameObject combine_sound;
-
-	public training_cell_infected()
-	{
-		platform = Application.platform;
-	}
 
 	public virtual System.Collections.IEnumerator Start ()
 	{
@@ -80,7 +75,7 @@ public class training_cell_infected : MonoBehaviour {
 			text_1 = "成功";
 			text_2 = "失敗";
 		}
-		csScript = ((cell_main) (GetComponent ("cell_main")));
+		csScript = (cell_main)GetComponent("cell_main");
 		startinfected = false;
 		stopinfected = false;
 		infected_control = false;
@@ -103,8 +98,8 @@ public class training_cell_infected : MonoBehaviour {
 		if (cell_d_never_infected == true)
 			cell_color.gameObject.renderer.material.color = Color.green;
 		//----------------------------------------------------------
-		(this.gameObject.GetComponent(typeof(BoxCollider2D)) as BoxCollider2D).size=new Vector2((float)9.5, (this.gameObject.GetComponent(typeof(BoxCollider2D)) as BoxCollider2D).size.y) ;
-		(this.gameObject.GetComponent(typeof(BoxCollider2D)) as BoxCollider2D).size=new Vector2((this.gameObject.GetComponent(typeof(BoxCollider2D)) as BoxCollider2D).size.x, (float)9.5) ;
+		GetComponent<BoxCollider2D>().size = new Vector2(9.5f, GetComponent<BoxCollider2D>().size.y);
+		GetComponent<BoxCollider2D>().size = new Vector2(GetComponent<BoxCollider2D>().size.x, 9.5f);
 		// Snapshot taken before the separate wait, because OnTriggerEnter2D keeps overwriting
 		// cell_x_pos and cell_y_pos with whatever touches this cell.
 		cell_x_pos_origen = cell_x_pos;
@@ -113,11 +108,11 @@ public class training_cell_infected : MonoBehaviour {
 			cell_color.gameObject.animation.Play ("cell_combine_two");
 			combine_sound.gameObject.audio.Play();
 			// The combined cell lasts cell_separate_time seconds, then splits back into two cells.
-			yield return new WaitForSeconds((float)cell_main.cell_separate_time);
+			yield return new WaitForSeconds(cell_main.cell_separate_time);
 			cell_combine_separate();
 		}
 		if (cell_combine_two == false) {
-			(this.gameObject) .tag = "cell";
+			gameObject.tag = "cell";
 			cell_x_pos_center = transform.position.x;
 			cell_y_pos_center = transform.position.y;
 			cell_color.gameObject.animation.Play ("cell_recycle");
@@ -153,7 +148,7 @@ public class training_cell_infected : MonoBehaviour {
 	/// </summary>
 	public virtual System.Collections.IEnumerator restart ()
 	{
-		csScript = ((cell_main) (GetComponent ("cell_main")));
+		csScript = (cell_main)GetComponent("cell_main");
 		startinfected = false;
 		stopinfected = false;
 		infected_control = false;
@@ -180,18 +175,18 @@ public class training_cell_infected : MonoBehaviour {
 		if (cell_d_never_infected == true)
 			cell_color.gameObject.renderer.material.color = Color.green;
 		//----------------------------------------------------------
-		(this.gameObject.GetComponent(typeof(BoxCollider2D)) as BoxCollider2D).size=new Vector2((float)9.5, (this.gameObject.GetComponent(typeof(BoxCollider2D)) as BoxCollider2D).size.y) ;
-		(this.gameObject.GetComponent(typeof(BoxCollider2D)) as BoxCollider2D).size=new Vector2((this.gameObject.GetComponent(typeof(BoxCollider2D)) as BoxCollider2D).size.x, (float)9.5) ;
+		GetComponent<BoxCollider2D>().size = new Vector2(9.5f, GetComponent<BoxCollider2D>().size.y);
+		GetComponent<BoxCollider2D>().size = new Vector2(GetComponent<BoxCollider2D>().size.x, 9.5f);
 		cell_x_pos_origen = cell_x_pos;
 		cell_y_pos_origen = cell_y_pos;
 		if (cell_combine_two == true) {
 			cell_color.gameObject.animation.Play ("cell_combine_two");
 			combine_sound.gameObject.audio.Play();
-			yield return new WaitForSeconds((float)cell_main.cell_separate_time);
+			yield return new WaitForSeconds(cell_main.cell_separate_time);
 			cell_combine_separate();
 		}
 		if (cell_combine_two == false) {
-			(this.gameObject) .tag = "cell";
+			gameObject.tag = "cell";
 			cell_x_pos_center = transform.position.x;
 			cell_y_pos_center = transform.position.y;
 			cell_color.gameObject.animation.Play ("cell_recycle");
@@ -253,19 +248,19 @@ public class training_cell_infected : MonoBehaviour {
 	/// </summary>
 	public virtual System.Collections.IEnumerator cell_two_collider ()
 	{
-		(this.gameObject.GetComponent(typeof(BoxCollider2D)) as BoxCollider2D).size=new Vector2((float)1, (this.gameObject.GetComponent(typeof(BoxCollider2D)) as BoxCollider2D).size.y) ;
-		(this.gameObject.GetComponent(typeof(BoxCollider2D)) as BoxCollider2D).size=new Vector2((this.gameObject.GetComponent(typeof(BoxCollider2D)) as BoxCollider2D).size.x, (float)1) ;
+		GetComponent<BoxCollider2D>().size = new Vector2(1, GetComponent<BoxCollider2D>().size.y);
+		GetComponent<BoxCollider2D>().size = new Vector2(GetComponent<BoxCollider2D>().size.x, 1);
 		cell_color.gameObject.renderer.material.color = Color.yellow;
 		yield return new WaitForSeconds(0.03f);
-		(this.gameObject.GetComponent(typeof(BoxCollider2D)) as BoxCollider2D).size=new Vector2((float)11, (this.gameObject.GetComponent(typeof(BoxCollider2D)) as BoxCollider2D).size.y) ;
-		(this.gameObject.GetComponent(typeof(BoxCollider2D)) as BoxCollider2D).size=new Vector2((this.gameObject.GetComponent(typeof(BoxCollider2D)) as BoxCollider2D).size.x, (float)11.2) ;
+		GetComponent<BoxCollider2D>().size = new Vector2(11, GetComponent<BoxCollider2D>().size.y);
+		GetComponent<BoxCollider2D>().size = new Vector2(GetComponent<BoxCollider2D>().size.x, 11.2f);
 	}
 
 	public virtual System.Collections.IEnumerator cell_collider ()
 	{
 		// Only an idle-size box (9.5) reacts, so once the size below changes, further touches in
 		// the same press do nothing.
-		if ((this.gameObject.GetComponent(typeof(BoxCollider2D)) as BoxCollider2D).size.x==(float)9.5 ) {
+		if (GetComponent<BoxCollider2D>().size.x == 9.5f) {
 			cell_main.cell_on_yellow += 10;
 			if (cell_dead == false && startinfected == false){
 				if (cell_combine_two == false)
@@ -282,23 +277,23 @@ public class training_cell_infected : MonoBehaviour {
 			// A touched dead cell becomes 9.4 by 10; the y of 10 is what mousebuttonUp_reset
 			// counts toward revival.
 			if (cell_dead == true){
-				(this.gameObject.GetComponent(typeof(BoxCollider2D)) as BoxCollider2D).size=new Vector2((float)9.4, (this.gameObject.GetComponent(typeof(BoxCollider2D)) as BoxCollider2D).size.y) ;
-				(this.gameObject.GetComponent(typeof(BoxCollider2D)) as BoxCollider2D).size=new Vector2((this.gameObject.GetComponent(typeof(BoxCollider2D)) as BoxCollider2D).size.x, (float)10) ;
+				GetComponent<BoxCollider2D>().size = new Vector2(9.4f, GetComponent<BoxCollider2D>().size.y);
+				GetComponent<BoxCollider2D>().size = new Vector2(GetComponent<BoxCollider2D>().size.x, 10);
 				cell_color.gameObject.renderer.material.color = Color.green;
 				injection_sound.gameObject.audio.Play();
 			}
 			if (cell_dead == false && cell_combine_two == false){
-				(this.gameObject.GetComponent(typeof(BoxCollider2D)) as BoxCollider2D).size=new Vector2((float)11, (this.gameObject.GetComponent(typeof(BoxCollider2D)) as BoxCollider2D).size.y) ;
-				(this.gameObject.GetComponent(typeof(BoxCollider2D)) as BoxCollider2D).size=new Vector2((this.gameObject.GetComponent(typeof(BoxCollider2D)) as BoxCollider2D).size.x, (float)11) ;
+				GetComponent<BoxCollider2D>().size = new Vector2(11, GetComponent<BoxCollider2D>().size.y);
+				GetComponent<BoxCollider2D>().size = new Vector2(GetComponent<BoxCollider2D>().size.x, 11);
 			}
 			// Combined cells pulse to 5 and then to 11 by 11.2 after 0.03 s, so neighbours get a
 			// fresh entry carrying the 11.2 signal.
 			if (cell_combine_two == true){
-				(this.gameObject.GetComponent(typeof(BoxCollider2D)) as BoxCollider2D).size=new Vector2((float)5, (this.gameObject.GetComponent(typeof(BoxCollider2D)) as BoxCollider2D).size.y) ;
-				(this.gameObject.GetComponent(typeof(BoxCollider2D)) as BoxCollider2D).size=new Vector2((this.gameObject.GetComponent(typeof(BoxCollider2D)) as BoxCollider2D).size.x, (float)5) ;
+				GetComponent<BoxCollider2D>().size = new Vector2(5, GetComponent<BoxCollider2D>().size.y);
+				GetComponent<BoxCollider2D>().size = new Vector2(GetComponent<BoxCollider2D>().size.x, 5);
 				yield return new WaitForSeconds(0.03f);
-				(this.gameObject.GetComponent(typeof(BoxCollider2D)) as BoxCollider2D).size=new Vector2((float)11, (this.gameObject.GetComponent(typeof(BoxCollider2D)) as BoxCollider2D).size.y) ;
-				(this.gameObject.GetComponent(typeof(BoxCollider2D)) as BoxCollider2D).size=new Vector2((this.gameObject.GetComponent(typeof(BoxCollider2D)) as BoxCollider2D).size.x, (float)11.2) ;
+				GetComponent<BoxCollider2D>().size = new Vector2(11, GetComponent<BoxCollider2D>().size.y);
+				GetComponent<BoxCollider2D>().size = new Vector2(GetComponent<BoxCollider2D>().size.x, 11.2f);
 			}
 			if (cell_main.cell_on_yellow == 1 && cell_dead == false && startinfected == false)
 				cell_combine_start_destroy = true;
@@ -348,13 +343,13 @@ public class training_cell_infected : MonoBehaviour {
 			// was not touched (x still 9.5). Touching an infected cell directly makes its x 11,
 			// and it fails below.
 			if (combine_ver_a == 6)
-			if ((this.gameObject.GetComponent(typeof(BoxCollider2D)) as BoxCollider2D).size.x==(float)9.5 ) {
+			if (GetComponent<BoxCollider2D>().size.x == 9.5f) {
 				cell_main.cell_recycle = true;
 				recycle ();
 				Instantiate (blood.gameObject, transform.position, transform.rotation);
 				blood_sound.gameObject.audio.Play();
 			}
-			if ((this.gameObject.GetComponent(typeof(BoxCollider2D)) as BoxCollider2D).size.x==(float)11 )
+			if (GetComponent<BoxCollider2D>().size.x == 11)
 			turnBlack ();
 		}
 		//----------cell_b----------
@@ -366,13 +361,13 @@ public class training_cell_infected : MonoBehaviour {
 		}
 		if ((startinfected == true && cell_type == 1 && cell_on_purple == false) && stopinfected == false) {
 			if (combine_ver_b > 2)
-			if ((this.gameObject.GetComponent(typeof(BoxCollider2D)) as BoxCollider2D).size.x==(float)9.5 ){
+			if (GetComponent<BoxCollider2D>().size.x == 9.5f){
 				cell_main.cell_recycle = true;
 				StartCoroutine_Auto (recycle_cell_b());
 				Instantiate (blood.gameObject, transform.position, transform.rotation);
 				blood_sound.gameObject.audio.Play();
 			}
-			if ((this.gameObject.GetComponent(typeof(BoxCollider2D)) as BoxCollider2D).size.x==(float)11 )
+			if (GetComponent<BoxCollider2D>().size.x == 11)
 			cell_b_turnBlack ();
 		}
 		//----------cell_f----------
@@ -400,9 +395,9 @@ public class training_cell_infected : MonoBehaviour {
 			// Destroyed entries of cell_two compare equal to null in Unity and are skipped.
 			if (cell_f_is_hit == false){
 				cell_f_is_hit = true;
-				foreach (var cell_two_ in cell_two) {
-					if (cell_two_ != null) {
-						cell_two_.gameObject.SendMessage ("cell_two_collider");
+				foreach (GameObject cell_two_obj in cell_two) {
+					if (cell_two_obj != null) {
+						cell_two_obj.gameObject.SendMessage ("cell_two_collider");
 					}
 				}
 			}
@@ -417,13 +412,13 @@ public class training_cell_infected : MonoBehaviour {
 		if ((startinfected == true && cell_type == 3 && cell_on_purple == false) && stopinfected == false) {
 			if (combine_ver_a > 4)
 			if (combine_ver_b > 0)
-			if ((this.gameObject.GetComponent(typeof(BoxCollider2D)) as BoxCollider2D).size.x==(float)9.5 ){
+			if (GetComponent<BoxCollider2D>().size.x == 9.5f){
 				cell_main.cell_recycle = true;
 				recycle_cell_d ();
 				Instantiate (blood.gameObject, transform.position, transform.rotation);
 				blood_sound.gameObject.audio.Play();
 			}
-			if ((this.gameObject.GetComponent(typeof(BoxCollider2D)) as BoxCollider2D).size.x==(float)11 )
+			if (GetComponent<BoxCollider2D>().size.x == 11)
 			cell_d_turnBlack ();
 		}
 		//----------cell_e----------
@@ -442,7 +437,7 @@ public class training_cell_infected : MonoBehaviour {
 			// cells run mousebuttonUp_reset, which zeroes combine_ver_a, so six fresh hits are
 			// needed for the real recycle below.
 			if ((combine_ver_a == 6 && cell_e_barrier_1 == true))
-			if ((this.gameObject.GetComponent(typeof(BoxCollider2D)) as BoxCollider2D).size.x==(float)9.5 ){
+			if (GetComponent<BoxCollider2D>().size.x == 9.5f){
 				cell_main.cell_recycle = true;
 				Instantiate (blood.gameObject, transform.position, transform.rotation);
 				blood_sound.gameObject.audio.Play();
@@ -450,13 +445,13 @@ public class training_cell_infected : MonoBehaviour {
 				StartCoroutine_Auto (cell_e_barrier_1_delay());
 			}
 			if ((combine_ver_a == 6 && cell_e_barrier_1 == false))
-			if ((this.gameObject.GetComponent(typeof(BoxCollider2D)) as BoxCollider2D).size.x==(float)9.5 ){
+			if (GetComponent<BoxCollider2D>().size.x == 9.5f){
 				cell_main.cell_recycle = true;
 				recycle ();
 				Instantiate (blood.gameObject, transform.position, transform.rotation);
 				blood_sound.gameObject.audio.Play();
 			}
-			if ((this.gameObject.GetComponent(typeof(BoxCollider2D)) as BoxCollider2D).size.x==(float)11 )
+			if (GetComponent<BoxCollider2D>().size.x == 11)
 			cell_e_turnBlack ();
 		}
 		//----------cell_c----------
@@ -473,7 +468,7 @@ public class training_cell_infected : MonoBehaviour {
 			// recycle_cell_on_purple_count. The shared counters are reset so the next type-2
 			// infection starts from zero.
 			if (cell_main.cell_on_purple_count >= 4)
-			if ((this.gameObject.GetComponent(typeof(BoxCollider2D)) as BoxCollider2D).size.x==(float)9.5 ) {
+			if (GetComponent<BoxCollider2D>().size.x == 9.5f) {
 				cell_main.cell_on_purple_one = false;
 				cell_main.cell_on_purple = 0;
 				cell_main.cell_on_purple_count = 0;
@@ -482,7 +477,7 @@ public class training_cell_infected : MonoBehaviour {
 				Instantiate (blood.gameObject, transform.position, transform.rotation);
 				blood_sound.gameObject.audio.Play();
 			}
-			if ((this.gameObject.GetComponent(typeof(BoxCollider2D)) as BoxCollider2D).size.x==(float)11 )
+			if (GetComponent<BoxCollider2D>().size.x == 11)
 			cell_c_turnBlack ();
 		}
 		//------------------cell_on_purple-------------------------------
@@ -507,7 +502,7 @@ public class training_cell_infected : MonoBehaviour {
 			if (cell_main.cell_on_purple_one == false)
 				recycle_cell_on_purple ();
 			// A touched cyan cell (size.x 11) adds one toward the type-2 cell's count of four.
-			if ((this.gameObject.GetComponent(typeof(BoxCollider2D)) as BoxCollider2D).size.x==(float)11 )
+			if (GetComponent<BoxCollider2D>().size.x == 11)
 				recycle_cell_on_purple_count ();
 		}
 		//---------------------------------------------------------------
@@ -517,7 +512,7 @@ public class training_cell_infected : MonoBehaviour {
 			stopinfected = true;
 			StartCoroutine_Auto (restart());
 			recycle_sound.gameObject.audio.Play();
-			(gui_text.guiText).text = text_1;
+			gui_text.guiText.text = text_1;
 		}
 	}
 
@@ -525,7 +520,7 @@ public class training_cell_infected : MonoBehaviour {
 	{
 		// A cell that is already combined does not count plain touched neighbours toward
 		// combine_ver_a.
-		if ((coll.gameObject.GetComponent(typeof(BoxCollider2D)) as BoxCollider2D).size.y==(11) ){
+		if (coll.gameObject.GetComponent<BoxCollider2D>().size.y == 11){
 			if (cell_combine_two == false)
 				combine_ver_a ++;
 			if (cell_main.cell_on_yellow == 1)
@@ -534,7 +529,7 @@ public class training_cell_infected : MonoBehaviour {
 			cell_y_pos = coll.gameObject.transform.position.y;
 		}
 		//-----------CELL_F---------
-		if ((coll.gameObject.GetComponent(typeof(BoxCollider2D)) as BoxCollider2D).size.y==(11.1f)){
+		if (coll.gameObject.GetComponent<BoxCollider2D>().size.y == 11.1f){
 			combine_ver_a ++;
 			if (startinfected == true && cell_type == 5 && combine_ver_a == 1)
 				cell_f_is_corner = 1;
@@ -544,12 +539,12 @@ public class training_cell_infected : MonoBehaviour {
 				cell_f_is_corner = 3;
 		}
 		// 11.2 comes from cell_two_collider and from the touch pulse of combined cells.
-		if ((coll.gameObject.GetComponent(typeof(BoxCollider2D)) as BoxCollider2D).size.y==(11.2f)){
+		if (coll.gameObject.GetComponent<BoxCollider2D>().size.y == 11.2f){
 			combine_ver_f += 1;
 			combine_ver_b += 1;
 		}
 		//--------------------------
-		if ((coll.gameObject.GetComponent(typeof(BoxCollider2D)) as BoxCollider2D).size.y==(11.3f) && startinfected == false && cell_dead == false && cell_combine_two == false){
+		if (coll.gameObject.GetComponent<BoxCollider2D>().size.y == 11.3f && startinfected == false && cell_dead == false && cell_combine_two == false){
 			// Random.Range(0,9) yields 0 to 8, so the chance is 3*cell_b_lv in 9: one in three at
 			// level 1, and certain at level 3 or more.
 			randomNum = Random.Range(0,9);
@@ -558,11 +553,11 @@ public class training_cell_infected : MonoBehaviour {
 		}
 		// A neighbour that died as type 2 carries y 11.4. This cell then swells to 101, and any
 		// cell overlapping it rolls the 101 check below.
-		if ((coll.gameObject.GetComponent(typeof(BoxCollider2D)) as BoxCollider2D).size.y==(11.4f) && startinfected == false && cell_dead == false && cell_combine_two == false){
-			(this.gameObject.GetComponent(typeof(BoxCollider2D)) as BoxCollider2D).size=new Vector2((float)101, (this.gameObject.GetComponent(typeof(BoxCollider2D)) as BoxCollider2D).size.y) ;
-			(this.gameObject.GetComponent(typeof(BoxCollider2D)) as BoxCollider2D).size=new Vector2((this.gameObject.GetComponent(typeof(BoxCollider2D)) as BoxCollider2D).size.x, (float)101) ;
+		if (coll.gameObject.GetComponent<BoxCollider2D>().size.y == 11.4f && startinfected == false && cell_dead == false && cell_combine_two == false){
+			GetComponent<BoxCollider2D>().size = new Vector2(101, GetComponent<BoxCollider2D>().size.y);
+			GetComponent<BoxCollider2D>().size = new Vector2(GetComponent<BoxCollider2D>().size.x, 101);
 		}
-		if ((coll.gameObject.GetComponent(typeof(BoxCollider2D)) as BoxCollider2D).size.y==(101) && startinfected == false && cell_dead == false && cell_combine_two == false){
+		if (coll.gameObject.GetComponent<BoxCollider2D>().size.y == 101 && startinfected == false && cell_dead == false && cell_combine_two == false){
 			// 600 possible values, so level 1 gives 3 in 600 (0.5%) per contact.
 			randomNum = Random.Range(0,600);
 			if (randomNum < (3 * cell_main.cell_c_lv))
@@ -570,7 +565,7 @@ public class training_cell_infected : MonoBehaviour {
 		}
 		// Revives from a neighbour carrying 11.5 or 100 use the same 3-times-level-in-9 odds as
 		// the spread checks.
-		if ((coll.gameObject.GetComponent(typeof(BoxCollider2D)) as BoxCollider2D).size.y==(11.5f) && cell_dead == true){
+		if (coll.gameObject.GetComponent<BoxCollider2D>().size.y == 11.5f && cell_dead == true){
 			randomNum = Random.Range(0,9);
 			if (randomNum < (3 * cell_main.cell_b_lv)){
 				cell_dead = false;
@@ -580,7 +575,7 @@ public class training_cell_infected : MonoBehaviour {
 				recycle_sound.gameObject.audio.Play();
 			}
 		}
-		if ((coll.gameObject.GetComponent(typeof(BoxCollider2D)) as BoxCollider2D).size.y==(100f) && cell_dead == true){
+		if (coll.gameObject.GetComponent<BoxCollider2D>().size.y == 100f && cell_dead == true){
 			randomNum = Random.Range(0,9);
 			if (randomNum < (3 * cell_main.cell_c_lv)){
 				cell_dead = false;
@@ -598,19 +593,19 @@ public class training_cell_infected : MonoBehaviour {
 			cell_color.gameObject.animation.Play ("cell_combine_two");
 			cell_color.gameObject.renderer.material.color = Color.magenta;
 			cell_dead_sound.gameObject.audio.Play();
-			(gui_text.guiText).text = text_2;
+			gui_text.guiText.text = text_2;
 		}
 	}
 
 	public virtual System.Collections.IEnumerator turnBlack_delay ()
 	{
-		yield return new WaitForSeconds((float)cell_main.cell_infecting_time);
+		yield return new WaitForSeconds(cell_main.cell_infecting_time);
 		if (startinfected == true) {
 			stopinfected = true;
 			cell_color.gameObject.animation.Play ("cell_combine_two");
 			cell_color.gameObject.renderer.material.color = Color.magenta;
 			cell_dead_sound.gameObject.audio.Play();
-			(gui_text.guiText).text = text_2;
+			gui_text.guiText.text = text_2;
 		}
 	}
 
@@ -620,19 +615,19 @@ public class training_cell_infected : MonoBehaviour {
 		cell_color.gameObject.animation.Play ("cell_combine_two");
 		cell_color.gameObject.renderer.material.color = Color.magenta;
 		cell_dead_sound.gameObject.audio.Play();
-		(gui_text.guiText).text = text_2;
+		gui_text.guiText.text = text_2;
 	}
 
 	public virtual System.Collections.IEnumerator cell_b_turnBlack_delay ()
 	{
-		yield return new WaitForSeconds((float)cell_main.cell_infecting_time);
+		yield return new WaitForSeconds(cell_main.cell_infecting_time);
 		if (startinfected == true) {
-			(this.gameObject.GetComponent(typeof(BoxCollider2D)) as BoxCollider2D).size=new Vector2((this.gameObject.GetComponent(typeof(BoxCollider2D)) as BoxCollider2D).size.x, (11.3f)) ;
+			GetComponent<BoxCollider2D>().size = new Vector2(GetComponent<BoxCollider2D>().size.x, 11.3f);
 			stopinfected = true;
 			cell_color.gameObject.animation.Play ("cell_combine_two");
 			cell_color.gameObject.renderer.material.color = Color.magenta;
 			cell_dead_sound.gameObject.audio.Play();
-			(gui_text.guiText).text = text_2;
+			gui_text.guiText.text = text_2;
 		}
 	}
 
@@ -642,22 +637,22 @@ public class training_cell_infected : MonoBehaviour {
 		cell_color.gameObject.animation.Play ("cell_combine_two");
 		cell_color.gameObject.renderer.material.color = Color.magenta;
 		cell_dead_sound.gameObject.audio.Play();
-		(gui_text.guiText).text = text_2;
+		gui_text.guiText.text = text_2;
 	}
 
 	public virtual System.Collections.IEnumerator cell_c_turnBlack_delay ()
 	{
-		yield return new WaitForSeconds((float)cell_main.cell_infecting_time);
+		yield return new WaitForSeconds(cell_main.cell_infecting_time);
 		if (startinfected == true) {
 			cell_main.cell_on_purple_one = false;
 			cell_main.cell_on_purple = 0;
 			cell_main.cell_on_purple_count = 0;
-			(this.gameObject.GetComponent(typeof(BoxCollider2D)) as BoxCollider2D).size=new Vector2((this.gameObject.GetComponent(typeof(BoxCollider2D)) as BoxCollider2D).size.x, (11.4f)) ;
+			GetComponent<BoxCollider2D>().size = new Vector2(GetComponent<BoxCollider2D>().size.x, 11.4f);
 			stopinfected = true;
 			cell_color.gameObject.animation.Play ("cell_combine_two");
 			cell_color.gameObject.renderer.material.color = Color.magenta;
 			cell_dead_sound.gameObject.audio.Play();
-			(gui_text.guiText).text = text_2;
+			gui_text.guiText.text = text_2;
 		}
 	}
 
@@ -670,12 +665,12 @@ public class training_cell_infected : MonoBehaviour {
 		cell_color.gameObject.animation.Play ("cell_combine_two");
 		cell_color.gameObject.renderer.material.color = Color.magenta;
 		cell_dead_sound.gameObject.audio.Play();
-		(gui_text.guiText).text = text_2;
+		gui_text.guiText.text = text_2;
 	}
 
 	public virtual System.Collections.IEnumerator cell_d_turnBlack_delay ()
 	{
-		yield return new WaitForSeconds((float)cell_main.cell_infecting_time);
+		yield return new WaitForSeconds(cell_main.cell_infecting_time);
 		cell_d_turnBlack ();
 	}
 
@@ -685,18 +680,18 @@ public class training_cell_infected : MonoBehaviour {
 		cell_color.gameObject.animation.Play ("cell_combine_two");
 		cell_color.gameObject.renderer.material.color = Color.magenta;
 		cell_dead_sound.gameObject.audio.Play();
-		(gui_text.guiText).text = text_2;
+		gui_text.guiText.text = text_2;
 	}
 
 	public virtual System.Collections.IEnumerator cell_e_turnBlack_delay ()
 	{
-		yield return new WaitForSeconds((float)cell_main.cell_infecting_time);
+		yield return new WaitForSeconds(cell_main.cell_infecting_time);
 		if (startinfected == true) {
 			stopinfected = true;
 			cell_color.gameObject.animation.Play ("cell_combine_two");
 			cell_color.gameObject.renderer.material.color = Color.magenta;
 			cell_dead_sound.gameObject.audio.Play();
-			(gui_text.guiText).text = text_2;
+			gui_text.guiText.text = text_2;
 		}
 	}
 
@@ -706,7 +701,7 @@ public class training_cell_infected : MonoBehaviour {
 		cell_color.gameObject.animation.Play ("cell_combine_two");
 		cell_color.gameObject.renderer.material.color = Color.magenta;
 		cell_dead_sound.gameObject.audio.Play();
-		(gui_text.guiText).text = text_2;
+		gui_text.guiText.text = text_2;
 	}
 
 	public virtual System.Collections.IEnumerator cell_e_barrier_1_delay ()
@@ -721,7 +716,7 @@ public class training_cell_infected : MonoBehaviour {
 
 	public virtual System.Collections.IEnumerator cell_f_turnBlack_delay ()
 	{
-		yield return new WaitForSeconds((float)cell_main.cell_infecting_time);
+		yield return new WaitForSeconds(cell_main.cell_infecting_time);
 		if (startinfected == true) {
 			cell_main.cell_f_is_start = false;
 			cell_f_is_hit = false;
@@ -730,7 +725,7 @@ public class training_cell_infected : MonoBehaviour {
 			cell_color.gameObject.animation.Play ("cell_combine_two");
 			cell_color.gameObject.renderer.material.color = Color.magenta;
 			cell_dead_sound.gameObject.audio.Play();
-			(gui_text.guiText).text = text_2;
+			gui_text.guiText.text = text_2;
 		}
 	}
 
@@ -743,13 +738,13 @@ public class training_cell_infected : MonoBehaviour {
 		cell_color.gameObject.animation.Play ("cell_combine_two");
 		cell_color.gameObject.renderer.material.color = Color.magenta;
 		cell_dead_sound.gameObject.audio.Play();
-		(gui_text.guiText).text = text_2;
+		gui_text.guiText.text = text_2;
 	}
 
 	public virtual void recycle ()
 	{
 		stopinfected = true;
-		(gui_text.guiText).text = text_1;
+		gui_text.guiText.text = text_1;
 		StartCoroutine_Auto (restart());
 	}
 
@@ -757,7 +752,7 @@ public class training_cell_infected : MonoBehaviour {
 	{
 		stopinfected = true;
 		yield return new WaitForSeconds(0.03f);
-		(gui_text.guiText).text = text_1;
+		gui_text.guiText.text = text_1;
 		StartCoroutine_Auto (restart());
 	}
 
@@ -765,14 +760,14 @@ public class training_cell_infected : MonoBehaviour {
 	{
 		stopinfected = true;
 		yield return new WaitForSeconds(0.03f);
-		(gui_text.guiText).text = text_1;
+		gui_text.guiText.text = text_1;
 		StartCoroutine_Auto (restart());
 	}
 
 	public virtual void recycle_cell_d ()
 	{
 		stopinfected = true;
-		(gui_text.guiText).text = text_1;
+		gui_text.guiText.text = text_1;
 		StartCoroutine_Auto (restart());
 	}
 
@@ -803,11 +798,11 @@ public class training_cell_infected : MonoBehaviour {
 
 	public virtual System.Collections.IEnumerator mousebuttonUp_reset ()
 	{
-		if ((this.transform.gameObject.GetComponent (typeof(BoxCollider2D)) as BoxCollider2D).size.y == 10)//-----------------count
+		if (GetComponent<BoxCollider2D>().size.y == 10)//-----------------count
 			count_Num ++;
 		if (cell_combine_two == false && cell_combine_success == true && startinfected == false && cell_main.cell_combine_stop == false){
 			cell_combine_two = true;
-			(this.gameObject) .tag = "cell_two";
+			gameObject.tag = "cell_two";
 			var combine_cell = Instantiate(this.gameObject, transform.position, transform.rotation)as GameObject;
 			// Same x means a vertical pair: the joined cell sits at the y midpoint with scale 0.2
 			// by 0.4. Otherwise it sits at the midpoint of both axes, narrower at 0.15. It is
@@ -851,12 +846,12 @@ public class training_cell_infected : MonoBehaviour {
 		// Infected cells other than type 5 keep their touched size. Type 5 goes back to 9.5 so
 		// cell_collider reacts to it on the next press.
 		if (startinfected == false) {
-			(this.gameObject.GetComponent(typeof(BoxCollider2D)) as BoxCollider2D).size=new Vector2((float)9.5, (this.gameObject.GetComponent(typeof(BoxCollider2D)) as BoxCollider2D).size.y) ;
-			(this.gameObject.GetComponent(typeof(BoxCollider2D)) as BoxCollider2D).size=new Vector2((this.gameObject.GetComponent(typeof(BoxCollider2D)) as BoxCollider2D).size.x, (float)9.5) ;
+			GetComponent<BoxCollider2D>().size = new Vector2(9.5f, GetComponent<BoxCollider2D>().size.y);
+			GetComponent<BoxCollider2D>().size = new Vector2(GetComponent<BoxCollider2D>().size.x, 9.5f);
 		}
 		if (startinfected == true && cell_type == 5) {
-			(this.gameObject.GetComponent(typeof(BoxCollider2D)) as BoxCollider2D).size=new Vector2((float)9.5, (this.gameObject.GetComponent(typeof(BoxCollider2D)) as BoxCollider2D).size.y) ;
-			(this.gameObject.GetComponent(typeof(BoxCollider2D)) as BoxCollider2D).size=new Vector2((this.gameObject.GetComponent(typeof(BoxCollider2D)) as BoxCollider2D).size.x, (float)9.5) ;
+			GetComponent<BoxCollider2D>().size = new Vector2(9.5f, GetComponent<BoxCollider2D>().size.y);
+			GetComponent<BoxCollider2D>().size = new Vector2(GetComponent<BoxCollider2D>().size.x, 9.5f);
 		}
 		cell_combine = 0;
 		cell_combine_success = false;
