@@ -53,11 +53,7 @@ public class training_cell : MonoBehaviour
 	 public float cell_y_pos_origen;
 	 public float cell_x_pos_center;
 	 public float cell_y_pos_center;
-	public RuntimePlatform platform;
-
-	public training_cell () {
-		platform = Application.platform;
-	}
+	public RuntimePlatform platform = Application.platform;
 
 	public IEnumerator Start () {
 		csScript = (cell_main)GetComponent("cell_main");

@@ -11,7 +11,7 @@ public class training_instage_gui : MonoBehaviour
 	/// </summary>
 	private cell_main csScript;
 	
-	public RuntimePlatform platform;
+	public RuntimePlatform platform = Application.platform;
 	
 	public GameObject redo_btn;
 	
@@ -38,12 +38,6 @@ public class training_instage_gui : MonoBehaviour
 	private string text_1;
 	
 	private string text_2;
-	
-	public training_instage_gui() {
-		// The platform is read once, in the constructor, and Update uses it to choose between
-		// touch and mouse input.
-		platform = Application.platform;
-	}
 	
 	public virtual void Awake() {
 		csScript = this.GetComponent("cell_main") as cell_main;
@@ -78,15 +72,15 @@ public class training_instage_gui : MonoBehaviour
 	public virtual void Start() {
 		// Forces a 16:9 aspect, so board positions match the screenshots whatever the screen
 		// shape.
-		move_cam.gameObject.camera.aspect = 1.7777778f;
+		move_cam.gameObject.camera.aspect = 16.0f / 9.0f;
 		// Only objects that exist at Start are found. Mouse-up searches again because cells can
 		// appear or vanish later.
 		cell = GameObject.FindGameObjectsWithTag("cell");
 		cell_border = GameObject.FindGameObjectsWithTag("Border");
 		cell_border_color = GameObject.FindGameObjectsWithTag("Border_color");
 		gui_reset_font = GameObject.FindGameObjectsWithTag("gui_text");
-		for (int index = 0; index < gui_reset_font.Length; index++) {
-			gui_reset_font[index].gameObject.guiText.fontSize = cell_main.font_size;
+		foreach (GameObject font_object in gui_reset_font) {
+			font_object.gameObject.guiText.fontSize = cell_main.font_size;
 		}
 		admob.gameObject.SendMessage("DestroyAd");
 	}
@@ -96,7 +90,7 @@ public class training_instage_gui : MonoBehaviour
 		redo = 3;
 		if (platform == RuntimePlatform.Android || platform == RuntimePlatform.IPhonePlayer) {
 			// On mobile, only the first finger is read, and only when it first touches down.
-			if ((Input.touchCount) > 0) if ((Input.GetTouch(0).phase) == TouchPhase.Began) checkTouch(Input.GetTouch(0).position);
+			if (Input.touchCount > 0) if (Input.GetTouch(0).phase == TouchPhase.Began) checkTouch(Input.GetTouch(0).position);
 		} else if (platform == RuntimePlatform.WindowsEditor) {
 			// In the editor, a press and then each frame the button is held call checkTouch, so
 			// hits repeat every frame while the button is down. Other platforms get no input here.
@@ -109,30 +103,23 @@ public class training_instage_gui : MonoBehaviour
 			cell = GameObject.FindGameObjectsWithTag("cell");
 			cell_two = GameObject.FindGameObjectsWithTag("cell_two");
 			cell_main.cell_on_yellow = 0;
-			for (int cell_index = 0; cell_index < cell.Length; cell_index++) {
-				GameObject single_cell = cell[cell_index];
+			foreach (GameObject single_cell in cell) {
 				if (single_cell != null) single_cell.gameObject.SendMessage("mousebuttonUp_reset");
 			}
-			for (int cell_two_index = 0; cell_two_index < cell_two.Length; cell_two_index++) {
-				GameObject double_cell = cell_two[cell_two_index];
+			foreach (GameObject double_cell in cell_two) {
 				if (double_cell != null) double_cell.gameObject.SendMessage("mousebuttonUp_reset");
 			}
-			for (int border_index = 0; border_index < cell_border.Length; border_index++) {
-				BoxCollider2D border_collider = cell_border[border_index].transform.gameObject.GetComponent(typeof(BoxCollider2D)) as BoxCollider2D;
-				Vector2 border_size = border_collider.size;
-				border_size.x = 9.5f;
-				border_size.y = 9.5f;
-				border_collider.size = border_size;
+			foreach (GameObject border in cell_border) {
+				border.GetComponent<BoxCollider2D>().size = new Vector2(9.5f, 9.5f);
 			}
 		}
 	}
 	
 	/// <summary>
-	/// Touch passes a boxed Vector2 and the mouse a boxed Vector3; pos is unboxed as the type it
-	/// holds.
+	/// A touch's Vector2 position widens to a Vector3, as the mouse position is.
 	/// </summary>
-	public virtual void checkTouch(object pos) {
-		Vector3 world_pos = Camera.main.ScreenToWorldPoint(pos is Vector2 ? (Vector3)(Vector2) pos : (Vector3) pos);
+	public virtual void checkTouch(Vector3 pos) {
+		Vector3 world_pos = Camera.main.ScreenToWorldPoint(pos);
 		Vector2 touch_pos = new Vector2(world_pos.x, world_pos.y);
 		Collider2D hits = Physics2D.OverlapPoint(touch_pos);
 		if (hits) {
@@ -160,12 +147,8 @@ public class training_instage_gui : MonoBehaviour
 			if ((hits.transform.gameObject.name) == "nexts7" && !training_cell_infected.startinfected && !training_cell_infected.cell_dead) how_to_play_region.gameObject.SendMessage("how_s1");
 			// Any hit enlarges the borders to 11 × 11.1 until the mouse is released. This is
 			// larger than the 9.5 used at rest.
-			for (int border_index = 0; border_index < cell_border.Length; border_index++) {
-				BoxCollider2D border_collider = cell_border[border_index].transform.gameObject.GetComponent(typeof(BoxCollider2D)) as BoxCollider2D;
-				Vector2 border_size = border_collider.size;
-				border_size.x = 11f;
-				border_size.y = 11.1f;
-				border_collider.size = border_size;
+			foreach (GameObject border in cell_border) {
+				border.GetComponent<BoxCollider2D>().size = new Vector2(11f, 11.1f);
 			}
 		}
 	}
