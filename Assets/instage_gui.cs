@@ -98,9 +98,9 @@ public class instage_gui : MonoBehaviour
         time_count = 0 - startTime;
 
         gui_reset_font = GameObject.FindGameObjectsWithTag("gui_text");
-        foreach (GameObject uaa in gui_reset_font) 
+        foreach (GameObject font_object in gui_reset_font) 
         {
-            uaa.gameObject.GetComponent<GUIText>().fontSize=cell_main.font_size;
+            font_object.gameObject.GetComponent<GUIText>().fontSize=cell_main.font_size;
         }
 
         // Any upgrade past level 1 lengthens the round to 90 seconds and raises cell_random to 4.
@@ -207,7 +207,7 @@ public class instage_gui : MonoBehaviour
 				
 				foreach(GameObject border_count in cell_border)
 				{
-					BoxCollider2D box = border_count.transform.gameObject.GetComponent(typeof(BoxCollider2D)) as BoxCollider2D;
+					BoxCollider2D box = border_count.GetComponent<BoxCollider2D>();
         	  		// Restores the border colliders to 9.5 by 9.5 after a press grew them to 11 by
         	  		// 11.1.
         	  		box.size = new Vector2(9.5f, box.size.y);
@@ -308,7 +308,7 @@ public IEnumerator OnEnd()//delay呼叫
 				
 				foreach(GameObject border_count in cell_border)
 				{
-					BoxCollider2D box = border_count.transform.gameObject.GetComponent(typeof(BoxCollider2D)) as BoxCollider2D;
+					BoxCollider2D box = border_count.GetComponent<BoxCollider2D>();
 					box.size = new Vector2(9.5f, box.size.y);
 					box.size = new Vector2(box.size.x, 9.5f);
 		   		}
@@ -319,11 +319,9 @@ public IEnumerator OnEnd()//delay呼叫
 }
 	
 	
-public void checkTouch(object pos)
+public void checkTouch(Vector3 pos)
 {
-	// Touch passes a boxed Vector2 and the mouse a boxed Vector3. Unboxing must name the exact
-	// stored type, so the type test picks the right cast before widening to Vector3.
-	Vector3 wp = Camera.main.ScreenToWorldPoint(pos is Vector2 ? (Vector3)(Vector2)pos : (Vector3)pos);
+	Vector3 wp = Camera.main.ScreenToWorldPoint(pos);
 	Vector2 touchPos = new Vector2(wp.x, wp.y);
 	Collider2D hit = Physics2D.OverlapPoint(touchPos);
 	 
@@ -356,7 +354,7 @@ public void checkTouch(object pos)
 		
 		foreach(GameObject border_count in cell_border)
 				{
-					BoxCollider2D box = border_count.transform.gameObject.GetComponent(typeof(BoxCollider2D)) as BoxCollider2D;
+					BoxCollider2D box = border_count.GetComponent<BoxCollider2D>();
         	  		box.size = new Vector2(11f, box.size.y);
      			  	box.size = new Vector2(box.size.x, 11.1f);
     		   	}

@@ -422,10 +422,10 @@ public class start_menu_touch : MonoBehaviour
 	}
 	
 	//touch buttons //////////////////////////////
-	public virtual IEnumerator checkTouch(object pos )
+	public virtual IEnumerator checkTouch(Vector3 pos )
 	{
 		// Check if finger is over a collider
-		Vector3 wp = Camera.main.ScreenToWorldPoint(pos is Vector2 ? (Vector3)(Vector2)pos : (Vector3)pos);
+		Vector3 wp = Camera.main.ScreenToWorldPoint(pos);
 		Vector2 touchPos = new Vector2(wp.x, wp.y);
 		// Only the single 2D collider under the point is used. Every branch below is chosen by
 		// that object's name, or in one case its tag.
