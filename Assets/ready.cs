@@ -52,7 +52,7 @@ public class ready : MonoBehaviour {
 		cell_dead_time_left = start_cell_dead_time_left - Mathf.RoundToInt((float)time_left.TotalMinutes);
 
 		// The division is integer, so the count drops only at whole 15-minute steps.
-		if (cell_dead_time_left < start_cell_dead_time_left) cell_main.cell_dead_Num = Mathf.RoundToInt((cell_dead_time_left + 14)/15);
+		if (cell_dead_time_left < start_cell_dead_time_left) cell_main.cell_dead_Num = (cell_dead_time_left + 14) / 15;
 
 		// A DateTime.MinValue datetime also lands here, because its elapsed time exceeds any
 		// count.

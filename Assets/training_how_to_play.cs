@@ -77,9 +77,9 @@ public class training_how_to_play : MonoBehaviour
 		// input.
 		screenshot.gameObject.renderer.material.mainTexture = s1;
 		gui_text.guiText.text = text_1;
-		(infected_cell_object.GetComponent(typeof(training_cell_infected)) as training_cell_infected).cell_type = 0;
+		infected_cell_object.GetComponent<training_cell_infected>().cell_type = 0;
 		infected_cell_object.gameObject.SendMessage("change_cell_type");
-		(infected_cell_object.GetComponent(typeof(training_cell_infected)) as training_cell_infected).infected_control = true;
+		infected_cell_object.GetComponent<training_cell_infected>().infected_control = true;
 		yield return new WaitForSeconds(0.1f);
 		// The button is renamed only after 0.1 s. Its name does two jobs: tapping it sends
 		// how_s(N+1), and "redo" sends the name itself as a message, so it must match the retry
@@ -90,9 +90,9 @@ public class training_how_to_play : MonoBehaviour
 	public virtual IEnumerator how_s2() {
 		screenshot.gameObject.renderer.material.mainTexture = s2;
 		gui_text.guiText.text = text_2;
-		(infected_cell_object.GetComponent(typeof(training_cell_infected)) as training_cell_infected).cell_type = 1;
+		infected_cell_object.GetComponent<training_cell_infected>().cell_type = 1;
 		infected_cell_object.gameObject.SendMessage("change_cell_type");
-		(infected_cell_object.GetComponent(typeof(training_cell_infected)) as training_cell_infected).infected_control = true;
+		infected_cell_object.GetComponent<training_cell_infected>().infected_control = true;
 		yield return new WaitForSeconds(0.1f);
 		btn.gameObject.name = "nexts2";
 	}
@@ -100,9 +100,9 @@ public class training_how_to_play : MonoBehaviour
 	public virtual IEnumerator how_s3() {
 		screenshot.gameObject.renderer.material.mainTexture = s3;
 		gui_text.guiText.text = text_3;
-		(infected_cell_object.GetComponent(typeof(training_cell_infected)) as training_cell_infected).cell_type = 3;
+		infected_cell_object.GetComponent<training_cell_infected>().cell_type = 3;
 		infected_cell_object.gameObject.SendMessage("change_cell_type");
-		(infected_cell_object.GetComponent(typeof(training_cell_infected)) as training_cell_infected).infected_control = true;
+		infected_cell_object.GetComponent<training_cell_infected>().infected_control = true;
 		yield return new WaitForSeconds(0.1f);
 		btn.gameObject.name = "nexts3";
 	}
@@ -110,9 +110,9 @@ public class training_how_to_play : MonoBehaviour
 	public virtual IEnumerator how_s4() {
 		screenshot.gameObject.renderer.material.mainTexture = s4;
 		gui_text.guiText.text = text_4;
-		(infected_cell_object.GetComponent(typeof(training_cell_infected)) as training_cell_infected).cell_type = 2;
+		infected_cell_object.GetComponent<training_cell_infected>().cell_type = 2;
 		infected_cell_object.gameObject.SendMessage("change_cell_type");
-		(infected_cell_object.GetComponent(typeof(training_cell_infected)) as training_cell_infected).infected_control = true;
+		infected_cell_object.GetComponent<training_cell_infected>().infected_control = true;
 		yield return new WaitForSeconds(0.1f);
 		btn.gameObject.name = "nexts4";
 	}
@@ -120,9 +120,9 @@ public class training_how_to_play : MonoBehaviour
 	public virtual IEnumerator how_s5() {
 		screenshot.gameObject.renderer.material.mainTexture = s5;
 		gui_text.guiText.text = text_5;
-		(infected_cell_object.GetComponent(typeof(training_cell_infected)) as training_cell_infected).cell_type = 4;
+		infected_cell_object.GetComponent<training_cell_infected>().cell_type = 4;
 		infected_cell_object.gameObject.SendMessage("change_cell_type");
-		(infected_cell_object.GetComponent(typeof(training_cell_infected)) as training_cell_infected).infected_control = true;
+		infected_cell_object.GetComponent<training_cell_infected>().infected_control = true;
 		yield return new WaitForSeconds(0.1f);
 		btn.gameObject.name = "nexts5";
 	}
@@ -130,9 +130,9 @@ public class training_how_to_play : MonoBehaviour
 	public virtual IEnumerator how_s6() {
 		screenshot.gameObject.renderer.material.mainTexture = s6;
 		gui_text.guiText.text = text_6;
-		(infected_cell_object.GetComponent(typeof(training_cell_infected)) as training_cell_infected).cell_type = 5;
+		infected_cell_object.GetComponent<training_cell_infected>().cell_type = 5;
 		infected_cell_object.gameObject.SendMessage("change_cell_type");
-		(infected_cell_object.GetComponent(typeof(training_cell_infected)) as training_cell_infected).infected_control = true;
+		infected_cell_object.GetComponent<training_cell_infected>().infected_control = true;
 		yield return new WaitForSeconds(0.1f);
 		btn.gameObject.name = "nexts6";
 	}
@@ -142,7 +142,7 @@ public class training_how_to_play : MonoBehaviour
 		gui_text.guiText.text = text_8;
 		// Setting the static cell_dead flag puts the sample into the dying-cell case for the
 		// recovery round.
-		(infected_cell_object.GetComponent(typeof(training_cell_infected)) as training_cell_infected).cell_type = 0;
+		infected_cell_object.GetComponent<training_cell_infected>().cell_type = 0;
 		training_cell_infected.cell_dead = true;
 		infected_cell_object.gameObject.SendMessage("change_cell_type");
 		yield return new WaitForSeconds(0.1f);
@@ -164,7 +164,7 @@ public class training_how_to_play : MonoBehaviour
 		infected_cell_object.gameObject.SendMessage("restart");
 		gui_text.guiText.text = text_1;
 		yield return new WaitForSeconds(0.6f);
-		(infected_cell_object.GetComponent(typeof(training_cell_infected)) as training_cell_infected).infected_control = true;
+		infected_cell_object.GetComponent<training_cell_infected>().infected_control = true;
 		Debug.Log("ok");
 	}
 	
@@ -172,7 +172,7 @@ public class training_how_to_play : MonoBehaviour
 		infected_cell_object.gameObject.SendMessage("restart");
 		gui_text.guiText.text = text_2;
 		yield return new WaitForSeconds(0.6f);
-		(infected_cell_object.GetComponent(typeof(training_cell_infected)) as training_cell_infected).infected_control = true;
+		infected_cell_object.GetComponent<training_cell_infected>().infected_control = true;
 		Debug.Log("ok");
 	}
 	
@@ -180,7 +180,7 @@ public class training_how_to_play : MonoBehaviour
 		infected_cell_object.gameObject.SendMessage("restart");
 		gui_text.guiText.text = text_3;
 		yield return new WaitForSeconds(0.6f);
-		(infected_cell_object.GetComponent(typeof(training_cell_infected)) as training_cell_infected).infected_control = true;
+		infected_cell_object.GetComponent<training_cell_infected>().infected_control = true;
 		Debug.Log("ok");
 	}
 	
@@ -188,7 +188,7 @@ public class training_how_to_play : MonoBehaviour
 		infected_cell_object.gameObject.SendMessage("restart");
 		gui_text.guiText.text = text_4;
 		yield return new WaitForSeconds(0.6f);
-		(infected_cell_object.GetComponent(typeof(training_cell_infected)) as training_cell_infected).infected_control = true;
+		infected_cell_object.GetComponent<training_cell_infected>().infected_control = true;
 		Debug.Log("ok");
 	}
 	
@@ -196,7 +196,7 @@ public class training_how_to_play : MonoBehaviour
 		infected_cell_object.gameObject.SendMessage("restart");
 		gui_text.guiText.text = text_5;
 		yield return new WaitForSeconds(0.6f);
-		(infected_cell_object.GetComponent(typeof(training_cell_infected)) as training_cell_infected).infected_control = true;
+		infected_cell_object.GetComponent<training_cell_infected>().infected_control = true;
 		Debug.Log("ok");
 	}
 	
@@ -204,7 +204,7 @@ public class training_how_to_play : MonoBehaviour
 		infected_cell_object.gameObject.SendMessage("restart");
 		gui_text.guiText.text = text_6;
 		yield return new WaitForSeconds(0.6f);
-		(infected_cell_object.GetComponent(typeof(training_cell_infected)) as training_cell_infected).infected_control = true;
+		infected_cell_object.GetComponent<training_cell_infected>().infected_control = true;
 		Debug.Log("ok");
 	}
 	
