@@ -34,8 +34,8 @@ public class start_menu_touch : MonoBehaviour
 	
 	public GameObject confirm_gui_text_1;
 	public GameObject confirm_gui_text_2;
-	private string g2 = "";
-	private bool g2_go = false;
+	private string title_cursor = "";
+	private bool cursor_blinking = false;
 	
 	public GameObject[] gui_reset_font;
 	public GameObject[] gui_reset_font_s;
@@ -202,7 +202,7 @@ public class start_menu_touch : MonoBehaviour
 		// The texts must be filled before they are written to the GUI below, or the labels would
 		// show null strings.
 		reset_language();
-		title_gui_text.guiText.text = text_1+g2;
+		title_gui_text.guiText.text = text_1+title_cursor;
 		option_gui_text.guiText.text = text_4;
 		level_up_gui_text.guiText.text = text_3;
 		how_to_gui_text.guiText.text = text_6;
@@ -350,26 +350,26 @@ public class start_menu_touch : MonoBehaviour
 	
 
 	//title_gui_text create "_" from "" /////////////////////////
-	public virtual IEnumerator g2_start() 
+	public virtual IEnumerator cursor_blink() 
 	{
 		yield return new WaitForSeconds(1);
-		g2 = "_";
-		title_gui_text.guiText.text = text_1+g2;
+		title_cursor = "_";
+		title_gui_text.guiText.text = text_1+title_cursor;
 		yield return new WaitForSeconds(1);
-		g2 = "";
-		title_gui_text.guiText.text = text_1+g2;
-		g2_go = false;
+		title_cursor = "";
+		title_gui_text.guiText.text = text_1+title_cursor;
+		cursor_blinking = false;
     }
 	
 	//touch and mouse contorl ////////////////////////////////////
 	public virtual void Update () 
 	{
-		// g2_go is set in the same frame the coroutine starts, so only one blink coroutine runs at
-		// a time.
-		if(g2_go == false)
+		// cursor_blinking is set in the same frame the coroutine starts, so only one blink
+		// coroutine runs at a time.
+		if(cursor_blinking == false)
 		{
-			StartCoroutine(g2_start());
-			g2_go = true;
+			StartCoroutine(cursor_blink());
+			cursor_blinking = true;
 		}
 		
 		// platform is captured when the component is created. Touch input is read only on iPhone
